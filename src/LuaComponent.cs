@@ -21,6 +21,11 @@ public class LuaCallback : MonoBehaviour
 
 public static class LuaExtend
 {
+    public static LuaTable Bind(this GameObject go, string moduleName = null)
+    {
+        return LuaComponent.Bind(go, moduleName);
+    }
+
     /// <summary>
     /// Reuses an existing LuaComponent, so moduleName is applied only when the component is created
     /// here.

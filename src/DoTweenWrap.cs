@@ -1,0 +1,18 @@
+using LuaInterface;
+using UnityEngine;
+
+/// <summary>
+/// Lua binding for DoTween: it has no members, so only the type is registered.
+/// </summary>
+public class DoTweenWrap
+{
+	public DoTweenWrap()
+	{
+	}
+
+	public static void Register(LuaState L)
+	{
+		L.BeginClass(typeof(DoTween), typeof(MonoBehaviour));
+		L.EndClass();
+	}
+}

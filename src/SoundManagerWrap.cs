@@ -1,0 +1,18 @@
+using LuaInterface;
+using UnityEngine;
+
+/// <summary>
+/// Lua binding for SoundManager: it has no members, so only the type is registered.
+/// </summary>
+public class SoundManagerWrap
+{
+	public SoundManagerWrap()
+	{
+	}
+
+	public static void Register(LuaState L)
+	{
+		L.BeginClass(typeof(SoundManager), typeof(MonoBehaviour));
+		L.EndClass();
+	}
+}

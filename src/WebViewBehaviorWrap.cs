@@ -1,0 +1,18 @@
+using LuaInterface;
+using UnityEngine;
+
+/// <summary>
+/// Lua binding for WebViewBehavior: it has no members, so only the type is registered.
+/// </summary>
+public class WebViewBehaviorWrap
+{
+	public WebViewBehaviorWrap()
+	{
+	}
+
+	public static void Register(LuaState L)
+	{
+		L.BeginClass(typeof(WebViewBehavior), typeof(MonoBehaviour));
+		L.EndClass();
+	}
+}

@@ -1,0 +1,65 @@
+// Replacement for ToLua's LuaLooper, LuaCoroutine and Debugger (namespace LuaInterface).
+using System;
+using UnityEngine;
+
+namespace LuaInterface
+{
+    /// <summary>
+    /// Calls the Lua globals Update(deltaTime, unscaledDeltaTime) and LateUpdate() each frame when
+    /// they are defined.
+    /// </summary>
+    public class LuaLooper : MonoBehaviour
+    {
+        public LuaState luaState;
+
+        void Update()
+        {
+            Call("Update", Time.deltaTime, Time.unscaledDeltaTime);
+        }
+
+        void LateUpdate()
+        {
+            Call("LateUpdate");
+        }
+
+        void Call(string name, params object[] args)
+        {
+            LuaFunction func = luaState == null ? null : luaState.GetFunction(name, false);
+            if (func != null)
+            {
+                func.Call(args);
+            }
+        }
+    }
+
+    public static class LuaCoroutine
+    {
+        static MonoBehaviour behaviour;
+
+        /// <summary>
+        /// Keeps the behaviour that runs coroutines for the state; no script here yields to it.
+        /// </summary>
+        public static void Register(LuaState state, MonoBehaviour behaviour)
+        {
+            LuaCoroutine.behaviour = behaviour;
+        }
+    }
+
+    public static class Debugger
+    {
+        public static void Log(string format, params object[] args)
+        {
+            Debug.Log(string.Format(format, args));
+        }
+
+        public static void LogWarning(string format, params object[] args)
+        {
+            Debug.LogWarning(string.Format(format, args));
+        }
+
+        public static void LogError(string format, params object[] args)
+        {
+            Debug.LogError(string.Format(format, args));
+        }
+    }
+}

@@ -1,0 +1,72 @@
+// Stand-in for the Unity engine: the Java bridge (AndroidJavaObject, AndroidJavaClass). The
+// Android side is a device that is not here: each call is written to the log (Debug.Log) and
+// answers its type's default.
+using System;
+using System.Collections.Generic;
+
+namespace UnityEngine
+{
+    public class AndroidJavaObject : IDisposable
+    {
+        const string UnityPlayer = "com.unity3d.player.UnityPlayer";
+        static readonly AndroidJavaObject activity = new AndroidJavaObject("com.unity3d.player.UnityPlayerActivity");
+
+        readonly string className;
+
+        public AndroidJavaObject(string className, params object[] args)
+        {
+            this.className = className;
+        }
+
+        /// <summary>
+        /// Logs "className.methodName(arg1, arg2)".
+        /// </summary>
+        public void Call(string methodName, params object[] args)
+        {
+            Debug.Log(Describe(methodName, args));
+        }
+
+        public ReturnType Call<ReturnType>(string methodName, params object[] args)
+        {
+            Debug.Log(Describe(methodName, args));
+            return default(ReturnType);
+        }
+
+        /// <summary>
+        /// UnityPlayer's currentActivity is the activity object (the same one each time); any other
+        /// field gives its type's default.
+        /// </summary>
+        public FieldType GetStatic<FieldType>(string fieldName)
+        {
+            if (className == UnityPlayer && fieldName == "currentActivity" && typeof(FieldType).IsAssignableFrom(typeof(AndroidJavaObject)))
+            {
+                return (FieldType)(object)activity;
+            }
+            return default(FieldType);
+        }
+
+        public void Dispose()
+        {
+        }
+
+        string Describe(string methodName, object[] args)
+        {
+            List<string> texts = new List<string>();
+            if (args != null)
+            {
+                foreach (object arg in args)
+                {
+                    texts.Add(arg == null ? "null" : arg.ToString());
+                }
+            }
+            return className + "." + methodName + "(" + string.Join(", ", texts) + ")";
+        }
+    }
+
+    public class AndroidJavaClass : AndroidJavaObject
+    {
+        public AndroidJavaClass(string className) : base(className)
+        {
+        }
+    }
+}

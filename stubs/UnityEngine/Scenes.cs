@@ -1,0 +1,150 @@
+// Stand-in for the Unity engine: scenes (SceneManager, Scene, LoadSceneMode). Scenes have no
+// content: loading one records it by name.
+using System;
+using System.Collections.Generic;
+
+namespace UnityEngine.SceneManagement
+{
+    public enum LoadSceneMode
+    {
+        Single = 0,
+        Additive = 1
+    }
+
+    public struct Scene
+    {
+        internal int handle;
+        internal string sceneName;
+
+        public string name
+        {
+            get { return sceneName; }
+        }
+
+        public bool isLoaded
+        {
+            get { return SceneManager.IsLoaded(this); }
+        }
+
+        public bool IsValid()
+        {
+            return handle != 0;
+        }
+
+        public static bool operator ==(Scene lhs, Scene rhs) { return lhs.handle == rhs.handle; }
+        public static bool operator !=(Scene lhs, Scene rhs) { return lhs.handle != rhs.handle; }
+
+        public override bool Equals(object other) { return other is Scene && ((Scene)other).handle == handle; }
+        public override int GetHashCode() { return handle; }
+    }
+
+    /// <summary>
+    /// The loaded scenes, in load order. At start (and after Host.Reset()) one untitled scene,
+    /// named "", is loaded and active.
+    /// </summary>
+    public static class SceneManager
+    {
+        static readonly List<Scene> scenes = new List<Scene>();
+        static Scene active;
+        static int lastHandle;
+
+        static SceneManager()
+        {
+            ResetScenes();
+        }
+
+        public static int sceneCount
+        {
+            get { return scenes.Count; }
+        }
+
+        public static Scene GetSceneAt(int index)
+        {
+            if (index < 0 || index >= scenes.Count)
+            {
+                throw new ArgumentException("Index out of range: " + index);
+            }
+            return scenes[index];
+        }
+
+        public static Scene GetActiveScene()
+        {
+            return active;
+        }
+
+        /// <summary>
+        /// Makes a loaded scene the active one; false for a scene that is not loaded.
+        /// </summary>
+        public static bool SetActiveScene(Scene scene)
+        {
+            if (!scenes.Contains(scene))
+            {
+                return false;
+            }
+            active = scene;
+            return true;
+        }
+
+        public static AsyncOperation LoadSceneAsync(string sceneName)
+        {
+            return LoadSceneAsync(sceneName, LoadSceneMode.Single);
+        }
+
+        /// <summary>
+        /// Completes on the next frame. Single closes the loaded scenes (destroying the root
+        /// objects not kept by DontDestroyOnLoad) and makes the new one active; Additive adds it to
+        /// the list.
+        /// </summary>
+        public static AsyncOperation LoadSceneAsync(string sceneName, LoadSceneMode mode)
+        {
+            return new SceneLoadOperation(sceneName, mode);
+        }
+
+        internal static bool IsLoaded(Scene scene)
+        {
+            return scene.handle != 0 && scenes.Contains(scene);
+        }
+
+        internal static void FinishLoad(string sceneName, LoadSceneMode mode)
+        {
+            Scene scene = new Scene();
+            scene.handle = ++lastHandle;
+            scene.sceneName = sceneName;
+            if (mode == LoadSceneMode.Single)
+            {
+                scenes.Clear();
+                Host.DestroySceneObjects();
+                active = scene;
+            }
+            scenes.Add(scene);
+        }
+
+        internal static void ResetScenes()
+        {
+            scenes.Clear();
+            Scene scene = new Scene();
+            scene.handle = ++lastHandle;
+            scene.sceneName = string.Empty;
+            scenes.Add(scene);
+            active = scene;
+        }
+    }
+
+    sealed class SceneLoadOperation : AsyncOperation
+    {
+        readonly string sceneName;
+        readonly LoadSceneMode mode;
+
+        internal SceneLoadOperation(string sceneName, LoadSceneMode mode)
+        {
+            this.sceneName = sceneName;
+            this.mode = mode;
+        }
+
+        internal override void Complete()
+        {
+            SceneManager.FinishLoad(sceneName, mode);
+            base.Complete();
+        }
+    }
+}
