@@ -14,7 +14,7 @@ public class System_Collections_Generic_Dictionary_string_objectWrap
 
 	public static void Register(LuaState L)
 	{
-		L.BeginClass(typeof(Dictionary<string, object>), typeof(object));
+		L.BeginClass(typeof(Dictionary<string, object>), typeof(object), "Dictionary_string_object");
 		L.RegFunction("get_Item", new LuaCSFunction(System_Collections_Generic_Dictionary_string_objectWrap.get_Item));
 		L.RegFunction("set_Item", new LuaCSFunction(System_Collections_Generic_Dictionary_string_objectWrap.set_Item));
 		L.RegFunction("ContainsKey", new LuaCSFunction(System_Collections_Generic_Dictionary_string_objectWrap.ContainsKey));

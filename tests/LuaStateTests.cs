@@ -62,4 +62,31 @@ public class LuaStateTests
         // the state stays usable after errors
         Assert.Equal(3.0, state.LuaDoString("return 1 + 2")[0]);
     }
+
+    [Fact]
+    public void EveryProjectWrapIsBoundToItsClass()
+    {
+        Game.Start();
+        Type[] classes =
+        {
+            typeof(Util), typeof(AppInfo), typeof(DoTween), typeof(MessageCenter), typeof(LuaComponent),
+            typeof(LuaComponentWithLateUpdate), typeof(ThreadDownloadFile), typeof(ByteBuffer), typeof(SocketClient),
+            typeof(ResourceManager), typeof(SoundManager), typeof(UILoading), typeof(CsvConfig), typeof(CsvItem),
+            typeof(UILanguage), typeof(PlayerMoveController), typeof(TouchController), typeof(CallAndroid),
+            typeof(AndroidCall), typeof(unityIOSKit), typeof(XXTeaFile), typeof(SpineAnim), typeof(WebViewBehavior),
+            typeof(YiJieSDKManger),
+        };
+        foreach (Type t in classes)
+        {
+            Assert.Equal(t.FullName, Game.Global("tostring(" + t.Name + ")"));
+        }
+        Assert.Equal(typeof(System.Collections.Generic.Dictionary<string, object>).FullName,
+            Game.Global("tostring(System.Collections.Generic.Dictionary_string_object)"));
+        Assert.Equal(typeof(System.Collections.Generic.List<UnityEngine.Object>).FullName,
+            Game.Global("tostring(System.Collections.Generic.List_UnityEngine_Object)"));
+        Assert.Equal(typeof(System.Security.Cryptography.SymmetricAlgorithm).FullName,
+            Game.Global("tostring(System.Security.Cryptography.SymmetricAlgorithm)"));
+        // members are looked up along the registered bases
+        Assert.Equal("function", Game.Global("type(LuaComponentWithLateUpdate.GetChild)"));
+    }
 }

@@ -110,6 +110,7 @@ return H
         readonly Dictionary<Type, int> classes = new Dictionary<Type, int>();
         readonly Dictionary<object, int> objectIds = new Dictionary<object, int>(ReferenceEqualityComparer.Instance);
         readonly Dictionary<int, object> objects = new Dictionary<int, object>();
+        readonly Dictionary<object, object> enums = new Dictionary<object, object>();
         readonly Dictionary<string, LuaFunction> globalFunctions = new Dictionary<string, LuaFunction>();
         readonly List<int> modules = new List<int>();
         readonly int helpers;
@@ -260,6 +261,16 @@ return H
         {
             Lua l = Lua.FromIntPtr(L);
             int id;
+            if (o is Enum)
+            {
+                // One box per enum value, so equal values are the same userdata and compare equal.
+                object box;
+                if (!enums.TryGetValue(o, out box))
+                {
+                    enums[o] = box = o;
+                }
+                o = box;
+            }
             if (objectIds.TryGetValue(o, out id))
             {
                 l.RawGetInteger(LuaRegistry.Index, userdatas);

@@ -1,0 +1,45 @@
+using LuaInterface;
+using UnityEngine;
+using Xunit;
+
+public class StartTests
+{
+    [Fact]
+    public void TheGameBootsAndCallsLuaForMessagesKeysPauseAndReload()
+    {
+        Game.Start();
+        Game.Lua(@"
+            events = {}
+            loads = (loads or 0) + 1
+            function Greet(name) return 'hi ' .. name end
+            function OnMenuBack() table.insert(events, 'back') end
+            function OnApplicationPause() table.insert(events, 'pause') end
+            function OnApplicationResume() table.insert(events, 'resume') end
+            MessageCenter.Register('hello', MessageFunc(function(a, b) table.insert(events, 'msg ' .. a .. b) end))");
+
+        Assert.Equal("hi you", LuaManager.Call("Greet", "you")[0]);
+        MessageCenter.Post("hello", "a", "b");
+        Assert.Equal(0.0, Game.Global("#events"));
+        Game.Frames(1);
+        Host.ReleaseKey(KeyCode.Escape);
+        Game.Frames(2);
+        Host.Pause(true);
+        Host.Pause(false);
+        Assert.Equal("msg ab,back,pause,resume", Game.Global("table.concat(events, ',')"));
+
+        LuaManager.loader.Reload();
+        Assert.Equal(2.0, Game.Global("loads"));
+    }
+
+    [Fact]
+    public void ASecondManagerDestroysItsOwnObjectAndCallsBeforeStartGiveNull()
+    {
+        LuaManager.inst = null;
+        Assert.Null(LuaManager.Call("MainCall"));
+        LuaManager first = Game.Start();
+        GameObject copy = new GameObject("copy");
+        copy.AddComponent<LuaManager>();
+        Assert.False(copy);
+        Assert.Same(first, LuaManager.inst);
+    }
+}
