@@ -149,9 +149,9 @@ public class FilterHelper
         if (string.IsNullOrEmpty(input))
             return false;
         Regex reg = new Regex(FilterSt);
-        input = reg.Replace(input, "**");
         if (reg.IsMatch(input))
         {
+            input = reg.Replace(input, "**");
             return true;
         }
         else

@@ -391,7 +391,7 @@ public class ManualWrap
             // "material" group, and an empty or missing name assigns null.
             Material m = Vobject(2) as Material;
             if (m) { Self<Graphic>().material = m; return; }
-            string v = ToLua.ToString(TryCatch.L, -2);
+            string v = ToLua.ToString(TryCatch.L, -1);
             if (!string.IsNullOrEmpty(v))
             {
                 m = ResourceManager.LoadAsset<Material>("material", v);

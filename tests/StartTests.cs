@@ -15,6 +15,8 @@ public class StartTests
             function OnMenuBack() table.insert(events, 'back') end
             function OnApplicationPause() table.insert(events, 'pause') end
             function OnApplicationResume() table.insert(events, 'resume') end
+            function Update(dt, unscaled) ticks = (ticks or 0) + 1 end
+            function LateUpdate() lates = (lates or 0) + 1 end
             MessageCenter.Register('hello', MessageFunc(function(a, b) table.insert(events, 'msg ' .. a .. b) end))");
 
         Assert.Equal("hi you", LuaManager.Call("Greet", "you")[0]);
@@ -26,6 +28,9 @@ public class StartTests
         Host.Pause(true);
         Host.Pause(false);
         Assert.Equal("msg ab,back,pause,resume", Game.Global("table.concat(events, ',')"));
+        Assert.Equal(new object[] { 3.0, 3.0 }, Game.Lua("return ticks, lates"));
+
+        LuaManager.inst.LuaGC();
 
         LuaManager.loader.Reload();
         Assert.Equal(2.0, Game.Global("loads"));
