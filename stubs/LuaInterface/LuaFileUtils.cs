@@ -8,7 +8,7 @@ namespace LuaInterface
 {
     public static class LuaConst
     {
-        public static string luaDir = Application.dataPath + "/Lua";
+        public static string luaDir { get { return Application.dataPath + "/Lua"; } }
         public static string zbsDir = Application.dataPath + "/ZeroBraneStudio/lualibs/mobdebug";
         public static bool openLuaSocket = false;
         public static bool openZbsDebugger = false;
@@ -43,7 +43,7 @@ namespace LuaInterface
                 fileName += ".lua";
             }
             List<string> dirs = new List<string>(searchPaths);
-            dirs.Add(Application.dataPath + "/Lua");
+            dirs.Add(LuaConst.luaDir);
             foreach (string dir in dirs)
             {
                 string path = Path.Combine(dir, fileName);

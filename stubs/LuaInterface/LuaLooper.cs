@@ -34,14 +34,11 @@ namespace LuaInterface
 
     public static class LuaCoroutine
     {
-        static MonoBehaviour behaviour;
-
         /// <summary>
-        /// Keeps the behaviour that runs coroutines for the state; no script here yields to it.
+        /// Lua's own coroutines need nothing more here: no script yields to the engine's.
         /// </summary>
         public static void Register(LuaState state, MonoBehaviour behaviour)
         {
-            LuaCoroutine.behaviour = behaviour;
         }
     }
 

@@ -6,7 +6,7 @@ using System.Collections.Generic;
 
 namespace UnityEngine
 {
-    public class AndroidJavaObject : IDisposable
+    public class AndroidJavaObject
     {
         const string UnityPlayer = "com.unity3d.player.UnityPlayer";
         static readonly AndroidJavaObject activity = new AndroidJavaObject("com.unity3d.player.UnityPlayerActivity");
@@ -43,10 +43,6 @@ namespace UnityEngine
                 return (FieldType)(object)activity;
             }
             return default(FieldType);
-        }
-
-        public void Dispose()
-        {
         }
 
         string Describe(string methodName, object[] args)

@@ -48,10 +48,6 @@ namespace UnityEngine
             }
         }
 
-        public int GetInstanceID()
-        {
-            return instanceId;
-        }
 
         public static void Destroy(Object obj)
         {
@@ -539,11 +535,6 @@ namespace UnityEngine
         public void StopCoroutine(Coroutine routine)
         {
             Host.StopCoroutines(this, null, null, routine);
-        }
-
-        public void StopAllCoroutines()
-        {
-            Host.StopCoroutines(this, null, null, null);
         }
     }
 

@@ -10,7 +10,6 @@ namespace UnityEngine
     {
         static readonly System.Diagnostics.Stopwatch clock = System.Diagnostics.Stopwatch.StartNew();
         internal static double timeValue;
-        static double unscaledTimeValue;
         static float delta;
         static float unscaledDelta;
         static float scale = 1f;
@@ -22,8 +21,6 @@ namespace UnityEngine
         public static float time { get { return (float)timeValue; } }
 
         public static float deltaTime { get { return delta; } }
-
-        public static float unscaledTime { get { return (float)unscaledTimeValue; } }
 
         public static float unscaledDeltaTime { get { return unscaledDelta; } }
 
@@ -57,7 +54,6 @@ namespace UnityEngine
         {
             frames++;
             unscaledDelta = (float)realSeconds;
-            unscaledTimeValue += realSeconds;
             delta = (float)(realSeconds * scale);
             timeValue += delta;
         }
@@ -65,7 +61,6 @@ namespace UnityEngine
         internal static void ResetTime()
         {
             timeValue = 0;
-            unscaledTimeValue = 0;
             delta = 0f;
             unscaledDelta = 0f;
             scale = 1f;

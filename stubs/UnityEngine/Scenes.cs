@@ -26,11 +26,6 @@ namespace UnityEngine.SceneManagement
             get { return SceneManager.IsLoaded(this); }
         }
 
-        public bool IsValid()
-        {
-            return handle != 0;
-        }
-
         public static bool operator ==(Scene lhs, Scene rhs) { return lhs.handle == rhs.handle; }
         public static bool operator !=(Scene lhs, Scene rhs) { return lhs.handle != rhs.handle; }
 

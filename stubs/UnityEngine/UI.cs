@@ -75,8 +75,6 @@ namespace UnityEngine.UI
             get { return textValue; }
             set { textValue = value ?? string.Empty; }
         }
-
-        public OnValidateInput onValidateInput { get; set; }
     }
 
     public class Mask : UIBehaviour
