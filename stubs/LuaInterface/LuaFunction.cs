@@ -23,6 +23,11 @@ namespace LuaInterface
             reference = state.Ref(L);
         }
 
+        ~LuaFunction()
+        {
+            state.Release(reference);
+        }
+
         /// <summary>
         /// Calls the function with args and returns its results; a Lua error throws LuaException.
         /// </summary>
@@ -50,6 +55,11 @@ namespace LuaInterface
             state = LuaState.Get(L);
             LuaDLL.lua_pushvalue(L, idx);
             reference = state.Ref(L);
+        }
+
+        ~LuaTable()
+        {
+            state.Release(reference);
         }
 
         /// <summary>

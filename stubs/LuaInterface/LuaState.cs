@@ -113,6 +113,7 @@ return H
         readonly Dictionary<object, object> enums = new Dictionary<object, object>();
         readonly Dictionary<string, LuaFunction> globalFunctions = new Dictionary<string, LuaFunction>();
         readonly List<int> modules = new List<int>();
+        readonly System.Collections.Concurrent.ConcurrentQueue<int> released = new System.Collections.Concurrent.ConcurrentQueue<int>();
         readonly int helpers;
         readonly int sentinel;
         readonly int userdatas;
@@ -240,7 +241,21 @@ return H
 
         internal int Ref(IntPtr L)
         {
+            int r;
+            while (released.TryDequeue(out r))
+            {
+                lua.Unref(LuaRegistry.Index, r);
+            }
             return Lua.FromIntPtr(L).Ref(LuaRegistry.Index);
+        }
+
+        /// <summary>
+        /// Frees a reference that a collected LuaFunction or LuaTable held; the finalizer's thread
+        /// only queues it, and the next Ref on the main thread frees it.
+        /// </summary>
+        internal void Release(int reference)
+        {
+            released.Enqueue(reference);
         }
 
         int GetClass(Type t)
