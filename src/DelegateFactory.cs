@@ -74,34 +74,14 @@ public static class DelegateFactory
 	{
 		object o = (results != null && results.Length > 0) ? results[0] : null;
 
-		if (o == null)
-		{
-			return t.IsValueType ? Activator.CreateInstance(t) : null;
-		}
-
-		if (t.IsInstanceOfType(o))
-		{
-			return o;
-		}
-
-		if (t.IsEnum)
-		{
-			return Enum.ToObject(t, Convert.ChangeType(o, Enum.GetUnderlyingType(t)));
-		}
-
-		if (t == typeof(char))
+		if (t == typeof(char) && o != null && !(o is char))
 		{
 			// Lua numbers come as double, which does not convert to char directly.
 			string s = o as string;
-			return s != null ? s[0] : Convert.ToChar(Convert.ToInt64(o));
+			o = s != null ? s[0] : Convert.ToChar(Convert.ToInt64(o));
 		}
 
-		if (o is IConvertible && typeof(IConvertible).IsAssignableFrom(t))
-		{
-			return Convert.ChangeType(o, t);
-		}
-
-		return o;
+		return ToLua.ChangeType(o, t);
 	}
 
 	public static Delegate MessageFunc(LuaFunction func, LuaTable self, bool flag)
