@@ -2,6 +2,7 @@
 // (and for LuaInterface.Debugger and System.DateTime). Each registers its type with its base
 // type and no members.
 using LuaInterface;
+
 public class LuaInterface_DebuggerWrap { public static void Register(LuaState L) { L.BeginClass(typeof(LuaInterface.Debugger), typeof(System.Object)); L.EndClass(); } }
 public class System_DateTimeWrap { public static void Register(LuaState L) { L.BeginClass(typeof(System.DateTime), typeof(System.ValueType)); L.EndClass(); } }
 public class UnityEngine_AnimationBlendModeWrap { public static void Register(LuaState L) { L.BeginClass(typeof(UnityEngine.AnimationBlendMode), typeof(System.Enum)); L.EndClass(); } }
