@@ -46,8 +46,8 @@ public class SocketClient {
 			client.NoDelay = true;
 
 			outStream = client.GetStream();
-			client.GetStream().BeginRead(readBuffer, 0, MAX_READ, new AsyncCallback(OnRead), null);
 			PostMessage(Protocal.Connected, null);
+			client.GetStream().BeginRead(readBuffer, 0, MAX_READ, new AsyncCallback(OnRead), null);
 		}catch(Exception e) {
 			if (server != null) {
 				OnDisconnected(Protocal.Exception, e.Message);
@@ -94,9 +94,10 @@ public class SocketClient {
 	void OnConnect(IAsyncResult asr) {
 		readStream.SetLength(0);
 		try {
+			client.EndConnect(asr);
 			outStream = client.GetStream();
-			client.GetStream().BeginRead(readBuffer, 0, MAX_READ, new AsyncCallback(OnRead), null);
 			PostMessage(Protocal.Connected, null);
+			client.GetStream().BeginRead(readBuffer, 0, MAX_READ, new AsyncCallback(OnRead), null);
 		}catch(Exception e) {
 			OnDisconnected(Protocal.Exception, e.Message);
 		}

@@ -82,8 +82,10 @@ public class NetworkTests
         remote.NoDelay = true;
         remote.ReceiveTimeout = 5000;
         NetworkStream stream = remote.GetStream();
-        Assert.True(FramesUntil(() => (double)Game.Global("#msgs") >= 1));
-        Assert.Equal("1|-1:nil", Last());
+        // a peer that sends at once: two frames in one read, after Connected
+        stream.Write([.. Frame(1, "a"), .. Frame(2, "bc")]);
+        Assert.True(FramesUntil(() => (double)Game.Global("#msgs") >= 3));
+        Assert.Equal("-1:nil,1:a,2:bc", Game.Global("table.concat(msgs, ',')"));
         Assert.Equal(new object[] { true, true }, Game.Lua("return rawequal(lastClient, s), s:IsConnected()"));
 
         Game.Lua(@"s:Send(7, 'hi')
@@ -92,11 +94,7 @@ public class NetworkTests
         Assert.Equal(new byte[] { 6, 0, 0, 0, 7, 0, 0, 0, (byte)'h', (byte)'i' }, Read(stream, 10));
         Assert.Equal(Frame(9, "xyz"), Read(stream, 11));
 
-        // two frames in one read, then one frame split across two reads
-        stream.Write([.. Frame(1, "a"), .. Frame(2, "bc")]);
-        Assert.True(FramesUntil(() => (double)Game.Global("#msgs") >= 3));
-        Assert.Equal("1:a", (string)Game.Global("msgs[2]"));
-        Assert.Equal("3|2:bc", Last());
+        // one frame split across two reads
         byte[] split = Frame(300, "split");
         stream.Write(split, 0, 10);
         Thread.Sleep(200);
@@ -114,12 +112,13 @@ public class NetworkTests
         peer.Stop();
 
         // a refused connection
-        Game.Log(() =>
+        string log = Game.Log(() =>
         {
             Game.Lua("r = SocketClient.New() r:Connect('127.0.0.1', " + FreePort() + ")");
             Assert.True(FramesUntil(() => (double)Game.Global("#msgs") >= 6));
         });
         Assert.Equal("6|-2:nil", Last());
+        Assert.Contains("refused", log);
 
         // listen mode: one client, both ways, then Close
         int port = FreePort();
@@ -127,10 +126,9 @@ public class NetworkTests
         TcpClient c = new TcpClient();
         c.Connect(Network.player.ipAddress, port);
         c.ReceiveTimeout = 5000;
-        Assert.True(FramesUntil(() => (double)Game.Global("#msgs") >= 7));
-        Assert.Equal("7|-1:nil", Last());
         c.GetStream().Write(Frame(5, "up"));
         Assert.True(FramesUntil(() => (double)Game.Global("#msgs") >= 8));
+        Assert.Equal("-1:nil", Game.Global("msgs[7]"));
         Assert.Equal("8|5:up", Last());
         Game.Lua("l:Send(6, 'down')");
         Assert.Equal(Frame(6, "down"), Read(c.GetStream(), 12));
