@@ -28,9 +28,14 @@ public class PlatformTests
         Assert.Equal(new object[] { false, false, false, false }, r[0..4]);
         Assert.Equal("failed 1", Game.Global("table.concat(results, ',')"));
 
+        // a script cannot reach the test hook
+        Assert.Equal(false, Game.Global("pcall(function() Cs.IOSStore.AnswerNextPurchase('0') end)"));
+        Game.Lua("unityIOSKit.PurchaseItem('gems')");
+        Assert.Equal("failed 1,failed 1", Game.Global("table.concat(results, ',')"));
+
         IOSStore.AnswerNextPurchase("0");
         Game.Lua("unityIOSKit.PurchaseItem('gems') unityIOSKit.PurchaseItem('gems')");
-        Assert.Equal("failed 1,paid,failed 1", Game.Global("table.concat(results, ',')"));
+        Assert.Equal("failed 1,failed 1,paid,failed 1", Game.Global("table.concat(results, ',')"));
     }
 
     [Fact]

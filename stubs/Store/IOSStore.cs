@@ -1,8 +1,12 @@
 // Stand-in for the iOS in-app purchase plugin (native StoreKit calls) that unityIOSKit reaches.
 // It is a billing service that takes no money: every purchase is answered unpaid (a non-"0" code)
 // to the GameObject "RechargeMngr" by SendMessage("iosBuyCall", code). Only a test may make the
-// next purchase answer "0", by calling AnswerNextPurchase("0") itself.
+// next purchase answer "0", by calling AnswerNextPurchase("0") itself: the hook is internal and
+// only the tests' assembly sees it, so no script or player of the game can reach it.
+using System.Runtime.CompilerServices;
 using UnityEngine;
+
+[assembly: InternalsVisibleTo("tests")]
 
 public static class IOSStore
 {
@@ -46,7 +50,7 @@ public static class IOSStore
 	/// <summary>
 	/// Test hook: the code the next PurchaseItem answers (once), e.g. "0" for paid.
 	/// </summary>
-	public static void AnswerNextPurchase(string code)
+	internal static void AnswerNextPurchase(string code)
 	{
 		nextAnswer = code;
 	}
