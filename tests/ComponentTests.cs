@@ -76,6 +76,9 @@ public class ComponentTests
         Assert.Same(body.GetComponent<LuaCallback>(), comp.SubGet("Body", "LuaCallback"));
         Assert.IsType<Text>(comp.SubGet("Text"));
         Assert.Null(comp.SubGet("NoSuchType"));
+        object[] fromLua = ((LuaFunction)Game.Global("function(c) return c:SubGet(nil, 'Text'), c:SubGet('Body', 'LuaCallback') end")).Call(comp);
+        Assert.Same(root.GetComponent<Text>(), fromLua[0]);
+        Assert.Same(body.GetComponent<LuaCallback>(), fromLua[1]);
 
         LuaCallback callback = body.GetComponent<LuaCallback>();
         callback.func = (LuaFunction)Game.Global("function(t, state) last = { t, state } end");
