@@ -1,6 +1,7 @@
 // The start: does the engine's part for the game. It creates the first scene's objects and runs
 // frames until Application.Quit() is called or standard input ends; each input line names a KeyCode
-// that is released in the next frame (Escape is the back key).
+// that is released in the next frame (Escape is the back key), or is "pause" or "resume", which
+// pause or resume the game as the engine does when the app goes to the background and back.
 using System;
 using System.Collections.Concurrent;
 using System.IO;
@@ -34,8 +35,13 @@ public static class Program
             string line;
             while (lines.TryTake(out line))
             {
+                string word = line.Trim();
                 KeyCode key;
-                if (Enum.TryParse(line.Trim(), out key))
+                if (word == "pause" || word == "resume")
+                {
+                    Host.Pause(word == "pause");
+                }
+                else if (Enum.TryParse(word, out key))
                 {
                     Host.ReleaseKey(key);
                 }

@@ -41,6 +41,7 @@ public class LuaLoader : LuaFileUtils
         if (bundle)
         {
             AddSearchBundle(bundleName, bundle);
+            beZip = true;
 
             bool hasLua = bundleName == "tolua";
             string[] names = bundle.GetAllAssetNames();

@@ -189,7 +189,6 @@ public class DataTests
         Game.Write("zip/lua.unity3d/t7sub/t7mod.bytes", "t7mods = (t7mods or 0) + 1\nreturn { value = 'from bundle' }");
         Game.Lua(@"
             local LuaLoader = Cs.LuaLoader
-            Cs.LuaInterface_LuaFileUtils.instance.beZip = true
             Cs.LuaManager.loader:AddSearchBundle(Cs.UnityEngine_Application.dataPath .. '/zip/lua.unity3d')");
         try
         {

@@ -37,6 +37,15 @@ public class StartTests
     }
 
     [Fact]
+    public void TheGameBootsFromTheScriptBundleWhenOneShips()
+    {
+        Game.Write("shipped/StreamingAssets/lua.unity3d/main.bytes", "local m = require('game.greeting') function Answer() return m.text end");
+        Game.Write("shipped/StreamingAssets/lua.unity3d/game/greeting.bytes", "return { text = 'from bundle' }");
+        Game.Start(System.IO.Path.Combine(Game.Data, "shipped"));
+        Assert.Equal("from bundle", LuaManager.inst.CallFunction("Answer")[0]);
+    }
+
+    [Fact]
     public void ASecondManagerDestroysItsOwnObjectAndCallsBeforeStartGiveNull()
     {
         LuaManager.inst = null;

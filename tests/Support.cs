@@ -32,13 +32,14 @@ public static class Game
     }
 
     /// <summary>
-    /// A fresh engine with the GameObject LuaManager holding LuaManager, as the start makes it.
+    /// A fresh engine with the GameObject LuaManager holding LuaManager, as the start makes it,
+    /// over the tests' data folder or another.
     /// </summary>
-    public static LuaManager Start()
+    public static LuaManager Start(string data = null)
     {
         Host.Reset();
         LuaManager.inst = null;
-        Application.dataPath = Data;
+        Application.dataPath = data ?? Data;
         return new GameObject("LuaManager").AddComponent<LuaManager>();
     }
 
