@@ -15,7 +15,7 @@ namespace Spine
 		public T[] Items = new T[0];
 		public int Count;
 
-		public void Add(T item)
+		internal void Add(T item)
 		{
 			if (Count == Items.Length)
 			{
@@ -30,7 +30,7 @@ namespace Spine
 		public string name;
 		public float duration;
 
-		public Animation(string name, float duration)
+		internal Animation(string name, float duration)
 		{
 			this.name = name;
 			this.duration = duration;
@@ -43,7 +43,7 @@ namespace Spine
 		// The attachment the slot shows in the setup pose; null shows nothing.
 		public string AttachmentName;
 
-		public SlotData(string name, string attachmentName)
+		internal SlotData(string name, string attachmentName)
 		{
 			this.name = name;
 			AttachmentName = attachmentName;
@@ -52,9 +52,9 @@ namespace Spine
 
 	public class SkeletonData
 	{
-		public List<string> Skins = new List<string>();
-		public List<SlotData> Slots = new List<SlotData>();
-		public List<Animation> Animations = new List<Animation>();
+		internal List<string> Skins = new List<string>();
+		internal List<SlotData> Slots = new List<SlotData>();
+		List<Animation> animations = new List<Animation>();
 
 		public SkeletonData AddSkin(string name)
 		{
@@ -70,13 +70,13 @@ namespace Spine
 
 		public SkeletonData AddAnimation(string name, float duration)
 		{
-			Animations.Add(new Animation(name, duration));
+			animations.Add(new Animation(name, duration));
 			return this;
 		}
 
-		public Animation FindAnimation(string name)
+		internal Animation FindAnimation(string name)
 		{
-			return Animations.Find(a => a.name == name);
+			return animations.Find(a => a.name == name);
 		}
 	}
 
@@ -86,7 +86,7 @@ namespace Spine
 		// The name of the attachment shown now; null shows nothing.
 		public string Attachment;
 
-		public Slot(SlotData data)
+		internal Slot(SlotData data)
 		{
 			this.data = data;
 			SetToSetupPose();
@@ -100,16 +100,16 @@ namespace Spine
 
 	public class Skeleton
 	{
-		public SkeletonData Data;
+		SkeletonData data;
 		public ExposedList<Slot> Slots = new ExposedList<Slot>();
 		// The current skin's name; null before SetSkin.
 		public string Skin;
 		public bool FlipX;
 		public float R = 1, G = 1, B = 1, A = 1;
 
-		public Skeleton(SkeletonData data)
+		internal Skeleton(SkeletonData data)
 		{
-			Data = data;
+			this.data = data;
 			foreach (SlotData slotData in data.Slots)
 			{
 				Slots.Add(new Slot(slotData));
@@ -118,7 +118,7 @@ namespace Spine
 
 		public void SetSkin(string skinName)
 		{
-			if (!Data.Skins.Contains(skinName))
+			if (!data.Skins.Contains(skinName))
 			{
 				throw new ArgumentException("Skin not found: " + skinName, "skinName");
 			}
@@ -129,12 +129,11 @@ namespace Spine
 	public class TrackEntry
 	{
 		public Animation Animation;
-		public bool Loop;
 		// Seconds after the start of the previous entry at which this one starts.
-		public float Delay;
+		internal float Delay;
 		// Seconds this entry has played.
-		public float TrackTime;
-		public TrackEntry Next;
+		internal float TrackTime;
+		internal TrackEntry Next;
 	}
 
 	public class AnimationState
@@ -142,19 +141,19 @@ namespace Spine
 		SkeletonData data;
 		Dictionary<int, TrackEntry> tracks = new Dictionary<int, TrackEntry>();
 
-		public AnimationState(SkeletonData data)
+		internal AnimationState(SkeletonData data)
 		{
 			this.data = data;
 		}
 
-		TrackEntry NewEntry(string animationName, bool loop, float delay)
+		TrackEntry NewEntry(string animationName, float delay)
 		{
 			Animation animation = data.FindAnimation(animationName);
 			if (animation == null)
 			{
 				throw new ArgumentException("Animation not found: " + animationName, "animationName");
 			}
-			return new TrackEntry { Animation = animation, Loop = loop, Delay = delay };
+			return new TrackEntry { Animation = animation, Delay = delay };
 		}
 
 		/// <summary>
@@ -162,25 +161,20 @@ namespace Spine
 		/// </summary>
 		public TrackEntry SetAnimation(int trackIndex, string animationName, bool loop)
 		{
-			TrackEntry entry = NewEntry(animationName, loop, 0);
+			TrackEntry entry = NewEntry(animationName, 0);
 			tracks[trackIndex] = entry;
 			return entry;
 		}
 
 		/// <summary>
 		/// Queues the animation after the last entry of the track, starting delay seconds after that
-		/// entry starts; on an empty track it plays at once.
+		/// entry starts (a delay of 0 or less counts from its end). The track must be playing: SpineAnim
+		/// queues only after the current entry.
 		/// </summary>
 		public TrackEntry AddAnimation(int trackIndex, string animationName, bool loop, float delay)
 		{
-			TrackEntry entry = NewEntry(animationName, loop, delay);
+			TrackEntry entry = NewEntry(animationName, delay);
 			TrackEntry last = GetCurrent(trackIndex);
-			if (last == null)
-			{
-				entry.Delay = 0;
-				tracks[trackIndex] = entry;
-				return entry;
-			}
 			while (last.Next != null)
 			{
 				last = last.Next;
@@ -203,7 +197,7 @@ namespace Spine
 		/// <summary>
 		/// Advances every track; a queued entry becomes current once its delay has passed.
 		/// </summary>
-		public void Update(float delta)
+		internal void Update(float delta)
 		{
 			foreach (int trackIndex in new List<int>(tracks.Keys))
 			{

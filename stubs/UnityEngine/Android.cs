@@ -2,7 +2,6 @@
 // Android side is a device that is not here: each call is written to the log (Debug.Log) and
 // answers its type's default.
 using System;
-using System.Collections.Generic;
 
 namespace UnityEngine
 {
@@ -13,22 +12,22 @@ namespace UnityEngine
 
         readonly string className;
 
-        public AndroidJavaObject(string className, params object[] args)
+        public AndroidJavaObject(string className)
         {
             this.className = className;
         }
 
         /// <summary>
-        /// Logs "className.methodName(arg1, arg2)".
+        /// Logs "className.methodName(arg1, arg2)"; a null argument shows as "null".
         /// </summary>
         public void Call(string methodName, params object[] args)
         {
-            Debug.Log(Describe(methodName, args));
+            Debug.Log(className + "." + methodName + "(" + string.Join(", ", Array.ConvertAll(args, arg => arg ?? "null")) + ")");
         }
 
         public ReturnType Call<ReturnType>(string methodName, params object[] args)
         {
-            Debug.Log(Describe(methodName, args));
+            Call(methodName, args);
             return default(ReturnType);
         }
 
@@ -38,24 +37,11 @@ namespace UnityEngine
         /// </summary>
         public FieldType GetStatic<FieldType>(string fieldName)
         {
-            if (className == UnityPlayer && fieldName == "currentActivity" && typeof(FieldType).IsAssignableFrom(typeof(AndroidJavaObject)))
+            if (className == UnityPlayer && fieldName == "currentActivity")
             {
                 return (FieldType)(object)activity;
             }
             return default(FieldType);
-        }
-
-        string Describe(string methodName, object[] args)
-        {
-            List<string> texts = new List<string>();
-            if (args != null)
-            {
-                foreach (object arg in args)
-                {
-                    texts.Add(arg == null ? "null" : arg.ToString());
-                }
-            }
-            return className + "." + methodName + "(" + string.Join(", ", texts) + ")";
         }
     }
 

@@ -9,16 +9,14 @@ namespace UnityEngine
         internal int widthValue;
         internal int heightValue;
 
-        public virtual int width
+        public int width
         {
             get { return widthValue; }
-            set { widthValue = value; }
         }
 
-        public virtual int height
+        public int height
         {
             get { return heightValue; }
-            set { heightValue = value; }
         }
     }
 
@@ -39,16 +37,7 @@ namespace UnityEngine
     {
         public Material(Shader shader)
         {
-            this.shader = shader;
         }
-
-        public Material(Material source)
-        {
-            shader = source.shader;
-            name = source.name;
-        }
-
-        public Shader shader { get; set; }
     }
 
     public sealed class Sprite : Object
@@ -86,15 +75,6 @@ namespace UnityEngine
     {
         readonly byte[] data;
 
-        public TextAsset() : this(string.Empty)
-        {
-        }
-
-        public TextAsset(string text)
-        {
-            data = Encoding.UTF8.GetBytes(text);
-        }
-
         internal TextAsset(byte[] bytes)
         {
             data = bytes;
@@ -114,11 +94,6 @@ namespace UnityEngine
         public byte[] bytes
         {
             get { return (byte[])data.Clone(); }
-        }
-
-        public override string ToString()
-        {
-            return text;
         }
     }
 }

@@ -45,7 +45,7 @@ namespace UnityEngine
         /// </summary>
         public static AssetBundle LoadFromFile(string path)
         {
-            if (string.IsNullOrEmpty(path) || !Directory.Exists(path))
+            if (!Directory.Exists(path))
             {
                 return null;
             }
@@ -82,14 +82,6 @@ namespace UnityEngine
         /// </summary>
         public Object LoadAsset(string name, Type type)
         {
-            if (destroyed)
-            {
-                throw new NullReferenceException("The AssetBundle '" + bundleName + "' has been unloaded");
-            }
-            if (name == null)
-            {
-                throw new ArgumentNullException("name");
-            }
             string key = name.ToLowerInvariant();
             foreach (string assetName in assetNames)
             {
@@ -105,11 +97,6 @@ namespace UnityEngine
                 }
             }
             return null;
-        }
-
-        public AssetBundleRequest LoadAssetAsync(string name)
-        {
-            return new AssetBundleRequest(this, name, typeof(Object));
         }
 
         public AssetBundleRequest LoadAssetAsync<T>(string name)
@@ -168,15 +155,10 @@ namespace UnityEngine
 
         /// <summary>
         /// A texture of the size in the PNG header (big-endian width and height at bytes 16 and
-        /// 20); 0x0 when the file is not a PNG.
+        /// 20).
         /// </summary>
         static Texture2D ReadPng(byte[] bytes)
         {
-            if (bytes.Length < 24 || bytes[1] != 'P' || bytes[2] != 'N' || bytes[3] != 'G')
-            {
-                Debug.LogWarning("Not a PNG file");
-                return new Texture2D(0, 0);
-            }
             int width = (bytes[16] << 24) | (bytes[17] << 16) | (bytes[18] << 8) | bytes[19];
             int height = (bytes[20] << 24) | (bytes[21] << 16) | (bytes[22] << 8) | bytes[23];
             return new Texture2D(width, height);
@@ -211,7 +193,7 @@ namespace UnityEngine
         public string[] GetDirectDependencies(string assetBundleName)
         {
             string[] deps;
-            return dependencies.TryGetValue(assetBundleName, out deps) ? (string[])deps.Clone() : new string[0];
+            return dependencies.TryGetValue(assetBundleName, out deps) ? deps : new string[0];
         }
     }
 
@@ -227,11 +209,7 @@ namespace UnityEngine
 
         public AssetBundle assetBundle
         {
-            get
-            {
-                CompleteNow();
-                return bundle;
-            }
+            get { return bundle; }
         }
 
         internal override void Complete()
@@ -257,11 +235,7 @@ namespace UnityEngine
 
         public Object asset
         {
-            get
-            {
-                CompleteNow();
-                return result;
-            }
+            get { return result; }
         }
 
         internal override void Complete()

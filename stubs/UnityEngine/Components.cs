@@ -8,28 +8,6 @@ namespace UnityEngine
         public delegate void CameraCallback(Camera cam);
 
         /// <summary>
-        /// The first enabled camera of an active object tagged "MainCamera"; null when none.
-        /// </summary>
-        public static Camera main
-        {
-            get
-            {
-                foreach (GameObject go in Host.objects)
-                {
-                    if (!go.destroyed && go.activeInHierarchy && go.tag == "MainCamera")
-                    {
-                        Camera camera = go.GetComponent<Camera>();
-                        if (camera != null && camera.enabled)
-                        {
-                            return camera;
-                        }
-                    }
-                }
-                return null;
-            }
-        }
-
-        /// <summary>
         /// Screen and world coordinates are the same here.
         /// </summary>
         public Vector3 ScreenToWorldPoint(Vector3 position)
@@ -40,13 +18,6 @@ namespace UnityEngine
 
     public class Renderer : Component
     {
-        bool isEnabled = true;
-
-        public bool enabled
-        {
-            get { return isEnabled; }
-            set { isEnabled = value; }
-        }
     }
 
     public sealed class SpriteRenderer : Renderer

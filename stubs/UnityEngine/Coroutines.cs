@@ -15,7 +15,6 @@ namespace UnityEngine
     public sealed class Coroutine : YieldInstruction
     {
         internal readonly MonoBehaviour owner;
-        internal readonly IEnumerator routine;
         internal readonly string methodName;
         internal readonly Stack<IEnumerator> stack = new Stack<IEnumerator>();
         internal bool done;
@@ -29,7 +28,6 @@ namespace UnityEngine
         internal Coroutine(MonoBehaviour owner, IEnumerator routine, string methodName)
         {
             this.owner = owner;
-            this.routine = routine;
             this.methodName = methodName;
             stack.Push(routine);
         }
@@ -73,26 +71,9 @@ namespace UnityEngine
             get { return done; }
         }
 
-        public float progress
-        {
-            get { return done ? 1f : 0f; }
-        }
-
         internal virtual void Complete()
         {
             done = true;
-        }
-
-        /// <summary>
-        /// Completes at once, as reading a result before completion does in the engine.
-        /// </summary>
-        internal void CompleteNow()
-        {
-            if (!done)
-            {
-                Host.RemoveOperation(this);
-                Complete();
-            }
         }
     }
 }

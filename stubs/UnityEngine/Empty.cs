@@ -1,5 +1,5 @@
 // Stand-in for the Unity engine: types that only the Lua bindings name. They have Unity's base
-// types and no members (enums have their first values).
+// types and no members; the enums have no values.
 namespace UnityEngine
 {
     public class TrackedReference
@@ -100,62 +100,37 @@ namespace UnityEngine
 
     public sealed class SleepTimeout
     {
-        public const int NeverSleep = -1;
-        public const int SystemSetting = -2;
     }
 
     public enum CameraClearFlags
     {
-        Skybox = 1,
-        SolidColor = 2,
-        Depth = 3,
-        Nothing = 4
     }
 
     public enum LightType
     {
-        Spot = 0,
-        Directional = 1,
-        Point = 2
     }
 
     public enum Space
     {
-        World = 0,
-        Self = 1
     }
 
     public enum AnimationBlendMode
     {
-        Blend = 0,
-        Additive = 1
     }
 
     public enum QueueMode
     {
-        CompleteOthers = 0,
-        PlayNow = 2
     }
 
     public enum PlayMode
     {
-        StopSameLayer = 0,
-        StopAll = 4
     }
 
     public enum WrapMode
     {
-        Default = 0,
-        Once = 1,
-        Loop = 2,
-        PingPong = 4,
-        ClampForever = 8
     }
 
     public enum BlendWeights
     {
-        OneBone = 1,
-        TwoBones = 2,
-        FourBones = 4
     }
 }

@@ -74,10 +74,6 @@ namespace UnityEngine
         public static void Frame()
         {
             EnsureContext();
-            if (inFrame)
-            {
-                throw new InvalidOperationException("Host.Frame() was called during a frame");
-            }
             double frameStart = Time.RealNow();
             inFrame = true;
             try
@@ -130,17 +126,7 @@ namespace UnityEngine
         public static void Reset()
         {
             EnsureContext();
-            if (inFrame)
-            {
-                throw new InvalidOperationException("Host.Reset() was called during a frame");
-            }
-            foreach (GameObject go in objects.ToArray())
-            {
-                if (!go.destroyed && ReferenceEquals(go.transform.parent, null))
-                {
-                    DestroyGameObject(go);
-                }
-            }
+            DestroyRootObjects(false);
             objects.Clear();
             behaviours.Clear();
             coroutines.Clear();
@@ -162,8 +148,8 @@ namespace UnityEngine
         }
 
         /// <summary>
-        /// Installs the engine's SynchronizationContext on the calling thread, which becomes the
-        /// main thread: callbacks posted to it run in order at the next frame.
+        /// Installs the engine's SynchronizationContext on the calling thread, the main thread:
+        /// callbacks posted to it run in order at the next frame.
         /// </summary>
         internal static void EnsureContext()
         {
@@ -171,7 +157,6 @@ namespace UnityEngine
             {
                 SynchronizationContext.SetSynchronizationContext(context);
             }
-            context.mainThread = Thread.CurrentThread;
         }
 
         internal static void Quit()
@@ -225,7 +210,7 @@ namespace UnityEngine
                 MonoBehaviour behaviour = component as MonoBehaviour;
                 if (behaviour != null)
                 {
-                    StopCoroutines(behaviour, null, null, null);
+                    StopCoroutines(behaviour, null);
                 }
             }
             foreach (Transform child in go.transform.children.ToArray())
@@ -246,12 +231,7 @@ namespace UnityEngine
                 if (!behaviour.started && behaviour.awoken && Runs(behaviour))
                 {
                     behaviour.started = true;
-                    object result = CallMessage(behaviour, "Start");
-                    IEnumerator routine = result as IEnumerator;
-                    if (routine != null && !behaviour.destroyed && behaviour.gameObject.activeInHierarchy)
-                    {
-                        StartCoroutine(behaviour, routine, null);
-                    }
+                    CallMessage(behaviour, "Start");
                 }
             }
         }
@@ -267,13 +247,16 @@ namespace UnityEngine
             }
         }
 
-        static object CallMessage(MonoBehaviour behaviour, string methodName)
+        static void CallMessage(MonoBehaviour behaviour, string methodName)
         {
             MethodInfo method = FindMethod(behaviour.GetType(), methodName, null, false);
-            return method == null ? null : Invoke(behaviour, method);
+            if (method != null)
+            {
+                Invoke(behaviour, method);
+            }
         }
 
-        internal static void SendMessage(GameObject go, string methodName, object value, bool withValue)
+        internal static void SendMessage(GameObject go, string methodName, object value)
         {
             if (go.destroyed || !go.activeInHierarchy)
             {
@@ -287,7 +270,7 @@ namespace UnityEngine
                 {
                     continue;
                 }
-                MethodInfo method = FindMethod(behaviour.GetType(), methodName, value, withValue);
+                MethodInfo method = FindMethod(behaviour.GetType(), methodName, value, true);
                 if (method != null)
                 {
                     received = true;
@@ -354,17 +337,16 @@ namespace UnityEngine
         /// Calls a script method; as the engine does, an exception it throws is logged and the
         /// loop goes on.
         /// </summary>
-        static object Invoke(MonoBehaviour behaviour, MethodInfo method, object value = null)
+        static void Invoke(MonoBehaviour behaviour, MethodInfo method, object value = null)
         {
             object[] args = method.GetParameters().Length == 1 ? new object[] { value } : null;
             try
             {
-                return method.Invoke(behaviour, args);
+                method.Invoke(behaviour, args);
             }
             catch (TargetInvocationException e)
             {
-                Debug.LogException(e.InnerException);
-                return null;
+                Debug.LogError(e.InnerException);
             }
         }
 
@@ -425,11 +407,6 @@ namespace UnityEngine
                 return;
             }
             Component component = obj as Component;
-            if (component is Transform)
-            {
-                Debug.LogError("Can't destroy Transform component of '" + component.name + "'. If you want to destroy the game object, please call 'Destroy' on the game object instead.");
-                return;
-            }
             if (component != null)
             {
                 DestroyComponent(component, true);
@@ -443,7 +420,7 @@ namespace UnityEngine
             MonoBehaviour behaviour = component as MonoBehaviour;
             if (behaviour != null)
             {
-                StopCoroutines(behaviour, null, null, null);
+                StopCoroutines(behaviour, null);
                 if (behaviour.awoken)
                 {
                     CallMessage(behaviour, "OnDestroy");
@@ -490,13 +467,14 @@ namespace UnityEngine
         }
 
         /// <summary>
-        /// Destroys the root objects not kept by DontDestroyOnLoad (a scene loaded in Single mode).
+        /// Destroys the live root objects; with keepDontDestroyOnLoad (a scene loaded in Single
+        /// mode) not those kept by DontDestroyOnLoad.
         /// </summary>
-        internal static void DestroySceneObjects()
+        internal static void DestroyRootObjects(bool keepDontDestroyOnLoad)
         {
             foreach (GameObject go in objects.ToArray())
             {
-                if (!go.destroyed && ReferenceEquals(go.transform.parent, null) && !go.dontDestroyOnLoad)
+                if (!go.destroyed && ReferenceEquals(go.transform.parent, null) && !(keepDontDestroyOnLoad && go.dontDestroyOnLoad))
                 {
                     DestroyGameObject(go);
                 }
@@ -511,7 +489,6 @@ namespace UnityEngine
             {
                 throw new ArgumentNullException("routine");
             }
-            EnsureContext();
             if (owner.destroyed || !owner.gameObject.activeInHierarchy)
             {
                 Debug.LogError("Coroutine couldn't be started because the the game object '" + owner.name + "' is inactive!");
@@ -525,22 +502,13 @@ namespace UnityEngine
         }
 
         /// <summary>
-        /// Stops the owner's coroutines: those started by methodName, the one running routine, the
-        /// given one, or (all null) every one.
+        /// Stops the owner's coroutines: those started by methodName, or (null) every one.
         /// </summary>
-        internal static void StopCoroutines(MonoBehaviour owner, string methodName, IEnumerator routine, Coroutine coroutine)
+        internal static void StopCoroutines(MonoBehaviour owner, string methodName)
         {
             foreach (Coroutine c in coroutines.ToArray())
             {
-                if (!ReferenceEquals(c.owner, owner))
-                {
-                    continue;
-                }
-                bool match = methodName != null ? c.methodName == methodName
-                    : routine != null ? ReferenceEquals(c.routine, routine)
-                    : coroutine != null ? ReferenceEquals(c, coroutine)
-                    : true;
-                if (match)
+                if (ReferenceEquals(c.owner, owner) && (methodName == null || c.methodName == methodName))
                 {
                     c.done = true;
                     coroutines.Remove(c);
@@ -565,7 +533,7 @@ namespace UnityEngine
                 }
                 catch (Exception e)
                 {
-                    Debug.LogException(e);
+                    Debug.LogError(e);
                     Finish(coroutine);
                     return;
                 }
@@ -625,12 +593,6 @@ namespace UnityEngine
                 {
                     continue;
                 }
-                if (coroutine.owner.destroyed || !coroutine.owner.gameObject.activeInHierarchy)
-                {
-                    coroutine.done = true;
-                    coroutines.Remove(coroutine);
-                    continue;
-                }
                 bool ready;
                 if (endOfFrame || coroutine.waitEndOfFrame)
                 {
@@ -668,11 +630,6 @@ namespace UnityEngine
             operations.Add(operation);
         }
 
-        internal static void RemoveOperation(AsyncOperation operation)
-        {
-            operations.Remove(operation);
-        }
-
         static void CompleteOperations()
         {
             foreach (AsyncOperation operation in operations.ToArray())
@@ -686,7 +643,7 @@ namespace UnityEngine
                     }
                     catch (Exception e)
                     {
-                        Debug.LogException(e);
+                        Debug.LogError(e);
                     }
                 }
             }
@@ -699,46 +656,12 @@ namespace UnityEngine
     sealed class HostSynchronizationContext : SynchronizationContext
     {
         readonly Queue<KeyValuePair<SendOrPostCallback, object>> queue = new Queue<KeyValuePair<SendOrPostCallback, object>>();
-        internal Thread mainThread;
 
         public override void Post(SendOrPostCallback d, object state)
         {
             lock (queue)
             {
                 queue.Enqueue(new KeyValuePair<SendOrPostCallback, object>(d, state));
-            }
-        }
-
-        public override void Send(SendOrPostCallback d, object state)
-        {
-            if (Thread.CurrentThread == mainThread)
-            {
-                d(state);
-                return;
-            }
-            Exception error = null;
-            using (ManualResetEventSlim done = new ManualResetEventSlim(false))
-            {
-                Post(s =>
-                {
-                    try
-                    {
-                        d(state);
-                    }
-                    catch (Exception e)
-                    {
-                        error = e;
-                    }
-                    finally
-                    {
-                        done.Set();
-                    }
-                }, null);
-                done.Wait();
-            }
-            if (error != null)
-            {
-                throw new TargetInvocationException(error);
             }
         }
 
@@ -770,7 +693,7 @@ namespace UnityEngine
                 }
                 catch (Exception e)
                 {
-                    Debug.LogException(e);
+                    Debug.LogError(e);
                 }
             }
         }

@@ -32,19 +32,10 @@ namespace UnityEngine
 
         public static Vector2 operator +(Vector2 a, Vector2 b) { return new Vector2(a.x + b.x, a.y + b.y); }
         public static Vector2 operator -(Vector2 a, Vector2 b) { return new Vector2(a.x - b.x, a.y - b.y); }
-        public static Vector2 operator -(Vector2 a) { return new Vector2(-a.x, -a.y); }
         public static Vector2 operator *(Vector2 a, float d) { return new Vector2(a.x * d, a.y * d); }
-        public static Vector2 operator *(float d, Vector2 a) { return new Vector2(a.x * d, a.y * d); }
         public static Vector2 operator /(Vector2 a, float d) { return new Vector2(a.x / d, a.y / d); }
 
-        /// <summary>
-        /// Equal when closer than 1e-5.
-        /// </summary>
-        public static bool operator ==(Vector2 a, Vector2 b) { return (a - b).sqrMagnitude < 1e-10f; }
-        public static bool operator !=(Vector2 a, Vector2 b) { return !(a == b); }
-
         public static implicit operator Vector3(Vector2 v) { return new Vector3(v.x, v.y, 0f); }
-        public static implicit operator Vector2(Vector3 v) { return new Vector2(v.x, v.y); }
 
         public override bool Equals(object other) { return other is Vector2 && x.Equals(((Vector2)other).x) && y.Equals(((Vector2)other).y); }
         public override int GetHashCode() { return x.GetHashCode() ^ (y.GetHashCode() << 2); }
@@ -64,13 +55,6 @@ namespace UnityEngine
             this.z = z;
         }
 
-        public Vector3(float x, float y)
-        {
-            this.x = x;
-            this.y = y;
-            z = 0f;
-        }
-
         public static Vector3 zero { get { return new Vector3(0f, 0f, 0f); } }
         public static Vector3 one { get { return new Vector3(1f, 1f, 1f); } }
         public static Vector3 right { get { return new Vector3(1f, 0f, 0f); } }
@@ -84,15 +68,13 @@ namespace UnityEngine
             get
             {
                 float m = magnitude;
-                return m > 1e-5f ? this / m : new Vector2(0f, 0f);
+                return m > 1e-5f ? this / m : zero;
             }
         }
 
         public static Vector3 operator +(Vector3 a, Vector3 b) { return new Vector3(a.x + b.x, a.y + b.y, a.z + b.z); }
         public static Vector3 operator -(Vector3 a, Vector3 b) { return new Vector3(a.x - b.x, a.y - b.y, a.z - b.z); }
-        public static Vector3 operator -(Vector3 a) { return new Vector3(-a.x, -a.y, -a.z); }
         public static Vector3 operator *(Vector3 a, float d) { return new Vector3(a.x * d, a.y * d, a.z * d); }
-        public static Vector3 operator *(float d, Vector3 a) { return new Vector3(a.x * d, a.y * d, a.z * d); }
         public static Vector3 operator /(Vector3 a, float d) { return new Vector3(a.x / d, a.y / d, a.z / d); }
 
         /// <summary>
@@ -124,15 +106,9 @@ namespace UnityEngine
 
         public float sqrMagnitude { get { return x * x + y * y + z * z + w * w; } }
 
-        public static Vector4 operator +(Vector4 a, Vector4 b) { return new Vector4(a.x + b.x, a.y + b.y, a.z + b.z, a.w + b.w); }
         public static Vector4 operator -(Vector4 a, Vector4 b) { return new Vector4(a.x - b.x, a.y - b.y, a.z - b.z, a.w - b.w); }
-        public static Vector4 operator *(Vector4 a, float d) { return new Vector4(a.x * d, a.y * d, a.z * d, a.w * d); }
-        public static Vector4 operator /(Vector4 a, float d) { return new Vector4(a.x / d, a.y / d, a.z / d, a.w / d); }
         public static bool operator ==(Vector4 a, Vector4 b) { return (a - b).sqrMagnitude < 1e-10f; }
         public static bool operator !=(Vector4 a, Vector4 b) { return !(a == b); }
-
-        public static implicit operator Vector4(Vector3 v) { return new Vector4(v.x, v.y, v.z, 0f); }
-        public static implicit operator Vector3(Vector4 v) { return new Vector3(v.x, v.y, v.z); }
 
         public override bool Equals(object other) { return other is Vector4 && this == (Vector4)other; }
         public override int GetHashCode() { return x.GetHashCode() ^ (y.GetHashCode() << 2) ^ (z.GetHashCode() >> 2) ^ (w.GetHashCode() >> 1); }
@@ -200,10 +176,6 @@ namespace UnityEngine
                 }
                 return new Vector3(Degrees(ax), Degrees(ay), Degrees(az));
             }
-            set
-            {
-                this = Euler(value);
-            }
         }
 
         static float Degrees(double radians)
@@ -265,38 +237,12 @@ namespace UnityEngine
             heightValue = height;
         }
 
-        public Rect(Vector2 position, Vector2 size) : this(position.x, position.y, size.x, size.y)
-        {
-        }
+        public float width { get { return widthValue; } }
+        public float height { get { return heightValue; } }
+        public Vector2 position { get { return new Vector2(xValue, yValue); } }
+        public Vector2 size { get { return new Vector2(widthValue, heightValue); } }
 
-        public float x { get { return xValue; } set { xValue = value; } }
-        public float y { get { return yValue; } set { yValue = value; } }
-        public float width { get { return widthValue; } set { widthValue = value; } }
-        public float height { get { return heightValue; } set { heightValue = value; } }
-
-        public Vector2 position
-        {
-            get { return new Vector2(xValue, yValue); }
-            set { xValue = value.x; yValue = value.y; }
-        }
-
-        public Vector2 size
-        {
-            get { return new Vector2(widthValue, heightValue); }
-            set { widthValue = value.x; heightValue = value.y; }
-        }
-
-        public Vector2 center
-        {
-            get { return new Vector2(xValue + widthValue / 2f, yValue + heightValue / 2f); }
-            set { xValue = value.x - widthValue / 2f; yValue = value.y - heightValue / 2f; }
-        }
-
-
-        public static bool operator ==(Rect a, Rect b) { return a.xValue == b.xValue && a.yValue == b.yValue && a.widthValue == b.widthValue && a.heightValue == b.heightValue; }
-        public static bool operator !=(Rect a, Rect b) { return !(a == b); }
-
-        public override bool Equals(object other) { return other is Rect && this == (Rect)other; }
+        public override bool Equals(object other) { return other is Rect && xValue == ((Rect)other).xValue && yValue == ((Rect)other).yValue && widthValue == ((Rect)other).widthValue && heightValue == ((Rect)other).heightValue; }
         public override int GetHashCode() { return xValue.GetHashCode() ^ (widthValue.GetHashCode() << 2) ^ (yValue.GetHashCode() >> 2) ^ (heightValue.GetHashCode() >> 1); }
         public override string ToString() { return string.Format(CultureInfo.InvariantCulture, "(x:{0:F2}, y:{1:F2}, width:{2:F2}, height:{3:F2})", xValue, yValue, widthValue, heightValue); }
     }
@@ -339,7 +285,6 @@ namespace UnityEngine
         public const float Deg2Rad = PI / 180f;
         public const float Rad2Deg = 180f / PI;
 
-        public static float Sin(float f) { return (float)Math.Sin(f); }
         public static float Acos(float f) { return (float)Math.Acos(f); }
         public static float Atan(float f) { return (float)Math.Atan(f); }
         public static float Atan2(float y, float x) { return (float)Math.Atan2(y, x); }

@@ -1,5 +1,5 @@
 // Stand-in for the Unity engine: the object model (Object, GameObject, Component, Behaviour,
-// MonoBehaviour, AddComponentMenu, RequireComponent).
+// MonoBehaviour, AddComponentMenu).
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -11,16 +11,8 @@ namespace UnityEngine
     /// </summary>
     public class Object
     {
-        static int lastInstanceId = 0;
-
-        readonly int instanceId;
         string objectName = string.Empty;
         internal bool destroyed;
-
-        public Object()
-        {
-            instanceId = ++lastInstanceId;
-        }
 
         /// <summary>
         /// A component shares the name of its GameObject.
@@ -60,23 +52,15 @@ namespace UnityEngine
         }
 
         /// <summary>
-        /// Keeps the root GameObject of obj alive when a scene is loaded in Single mode.
+        /// Keeps target, a root GameObject or a component on one, alive when a scene is loaded in
+        /// Single mode.
         /// </summary>
         public static void DontDestroyOnLoad(Object target)
         {
             GameObject go = target as GameObject;
-            if (ReferenceEquals(go, null) && target is Component)
+            if (ReferenceEquals(go, null))
             {
                 go = ((Component)target).gameObject;
-            }
-            if (ReferenceEquals(go, null) || go.destroyed)
-            {
-                return;
-            }
-            if (go.transform.parent != null)
-            {
-                Debug.LogWarning("DontDestroyOnLoad only works for root GameObjects or components on root GameObjects.");
-                return;
             }
             go.dontDestroyOnLoad = true;
         }
@@ -115,21 +99,6 @@ namespace UnityEngine
             return !ReferenceEquals(exists, null) && !exists.destroyed;
         }
 
-        public override bool Equals(object other)
-        {
-            Object otherObject = other as Object;
-            if (ReferenceEquals(otherObject, null) && other != null)
-            {
-                return false;
-            }
-            return CompareBaseObjects(this, otherObject);
-        }
-
-        public override int GetHashCode()
-        {
-            return instanceId;
-        }
-
         public override string ToString()
         {
             return destroyed ? "null" : name + " (" + GetType().FullName + ")";
@@ -155,19 +124,23 @@ namespace UnityEngine
         }
 
         /// <summary>
-        /// Adds the given components in order; typeof(RectTransform) replaces the Transform.
+        /// Adds the given components in order; with typeof(RectTransform) among them the
+        /// object's Transform is a RectTransform.
         /// </summary>
         public GameObject(string name, params Type[] components)
         {
             Host.EnsureContext();
             this.name = name;
-            Transform trans = new Transform();
+            Transform trans = Array.IndexOf(components, typeof(RectTransform)) >= 0 ? new RectTransform() : new Transform();
             trans.go = this;
             this.components.Add(trans);
             Host.objects.Add(this);
             foreach (Type type in components)
             {
-                AddComponent(type);
+                if (type != typeof(RectTransform))
+                {
+                    AddComponent(type);
+                }
             }
         }
 
@@ -234,36 +207,6 @@ namespace UnityEngine
         /// </summary>
         public Component AddComponent(Type componentType)
         {
-            if (componentType == null)
-            {
-                throw new ArgumentNullException("componentType");
-            }
-            Host.EnsureContext();
-            if (!typeof(Component).IsAssignableFrom(componentType) || componentType.IsAbstract)
-            {
-                Debug.LogError("AddComponent asking for invalid type " + componentType.FullName);
-                return null;
-            }
-            if (typeof(Transform).IsAssignableFrom(componentType))
-            {
-                if (componentType == typeof(RectTransform) && !(transform is RectTransform))
-                {
-                    RectTransform rect = new RectTransform();
-                    rect.go = this;
-                    transform.ReplaceWith(rect);
-                    components[0] = rect;
-                    return rect;
-                }
-                Debug.LogError("Can't add component '" + componentType.Name + "' to " + name + " because it already has a Transform");
-                return null;
-            }
-            foreach (RequireComponent require in componentType.GetCustomAttributes(typeof(RequireComponent), true))
-            {
-                if (require.m_Type0 != null && GetComponent(require.m_Type0) == null)
-                {
-                    AddComponent(require.m_Type0);
-                }
-            }
             Component component = (Component)Activator.CreateInstance(componentType, true);
             component.go = this;
             components.Add(component);
@@ -363,42 +306,18 @@ namespace UnityEngine
         }
 
         /// <summary>
-        /// Finds an active object by name, or by a path from a root object ("a/b").
+        /// Finds an active object by name.
         /// </summary>
         public static GameObject Find(string name)
         {
-            if (name == null)
-            {
-                return null;
-            }
-            string path = name.TrimStart('/');
-            int slash = path.IndexOf('/');
-            string first = slash < 0 ? path : path.Substring(0, slash);
             foreach (GameObject go in Host.objects)
             {
-                if (go.destroyed || !go.activeInHierarchy)
-                {
-                    continue;
-                }
-                if (slash < 0 && go.name == first)
+                if (!go.destroyed && go.activeInHierarchy && go.name == name)
                 {
                     return go;
                 }
-                if (slash >= 0 && go.transform.parent == null && go.name == first)
-                {
-                    Transform found = go.transform.Find(path.Substring(slash + 1));
-                    if (found != null && found.gameObject.activeInHierarchy)
-                    {
-                        return found.gameObject;
-                    }
-                }
             }
             return null;
-        }
-
-        public void SendMessage(string methodName)
-        {
-            Host.SendMessage(this, methodName, null, false);
         }
 
         /// <summary>
@@ -407,7 +326,7 @@ namespace UnityEngine
         /// </summary>
         public void SendMessage(string methodName, object value)
         {
-            Host.SendMessage(this, methodName, value, true);
+            Host.SendMessage(this, methodName, value);
         }
     }
 
@@ -439,11 +358,6 @@ namespace UnityEngine
             return go.GetComponent<T>();
         }
 
-        public Component GetComponent(Type type)
-        {
-            return go.GetComponent(type);
-        }
-
         public Component GetComponent(string type)
         {
             return go.GetComponent(type);
@@ -452,11 +366,6 @@ namespace UnityEngine
         public T[] GetComponentsInChildren<T>()
         {
             return go.GetComponentsInChildren<T>(false);
-        }
-
-        public T[] GetComponentsInChildren<T>(bool includeInactive)
-        {
-            return go.GetComponentsInChildren<T>(includeInactive);
         }
     }
 
@@ -472,11 +381,6 @@ namespace UnityEngine
         {
             get { return isEnabled; }
             set { isEnabled = value; }
-        }
-
-        public bool isActiveAndEnabled
-        {
-            get { return isEnabled && go != null && go.activeInHierarchy; }
         }
     }
 
@@ -497,25 +401,18 @@ namespace UnityEngine
             return Host.StartCoroutine(this, routine, null);
         }
 
+        /// <summary>
+        /// Starts the IEnumerator method of that name (private too) that takes no parameters.
+        /// </summary>
         public Coroutine StartCoroutine(string methodName)
         {
-            return StartCoroutine(methodName, null);
-        }
-
-        /// <summary>
-        /// Starts the IEnumerator method of that name (private too), with value as its argument
-        /// when it takes one.
-        /// </summary>
-        public Coroutine StartCoroutine(string methodName, object value)
-        {
-            System.Reflection.MethodInfo method = Host.FindMethod(GetType(), methodName, value, value != null);
+            System.Reflection.MethodInfo method = Host.FindMethod(GetType(), methodName, null, false);
             if (method == null || !typeof(IEnumerator).IsAssignableFrom(method.ReturnType))
             {
                 Debug.LogError("Coroutine '" + methodName + "' couldn't be started!");
                 return null;
             }
-            object[] args = method.GetParameters().Length == 1 ? new object[] { value } : null;
-            IEnumerator routine = (IEnumerator)method.Invoke(this, args);
+            IEnumerator routine = (IEnumerator)method.Invoke(this, null);
             return Host.StartCoroutine(this, routine, methodName);
         }
 
@@ -524,17 +421,7 @@ namespace UnityEngine
         /// </summary>
         public void StopCoroutine(string methodName)
         {
-            Host.StopCoroutines(this, methodName, null, null);
-        }
-
-        public void StopCoroutine(IEnumerator routine)
-        {
-            Host.StopCoroutines(this, null, routine, null);
-        }
-
-        public void StopCoroutine(Coroutine routine)
-        {
-            Host.StopCoroutines(this, null, null, routine);
+            Host.StopCoroutines(this, methodName);
         }
     }
 
@@ -543,23 +430,6 @@ namespace UnityEngine
     {
         public AddComponentMenu(string menuName)
         {
-            componentMenu = menuName;
-        }
-
-        public string componentMenu { get; private set; }
-    }
-
-    /// <summary>
-    /// AddComponent adds the required component first when the object lacks it.
-    /// </summary>
-    [AttributeUsage(AttributeTargets.Class, AllowMultiple = true, Inherited = true)]
-    public sealed class RequireComponent : Attribute
-    {
-        public Type m_Type0;
-
-        public RequireComponent(Type requiredComponent)
-        {
-            m_Type0 = requiredComponent;
         }
     }
 }

@@ -34,15 +34,7 @@ namespace UnityEngine
         public static float timeScale
         {
             get { return scale; }
-            set
-            {
-                if (value < 0f)
-                {
-                    Debug.LogError("Time.timeScale is out of range. Must be greater than or equal to 0.");
-                    return;
-                }
-                scale = value;
-            }
+            set { scale = value; }
         }
 
         internal static double RealNow()
@@ -127,8 +119,8 @@ namespace UnityEngine
     }
 
     /// <summary>
-    /// Log and LogFormat write to standard output, LogWarning, LogError and LogException to
-    /// standard error (through Console.Out and Console.Error, so they can be redirected).
+    /// Log and LogFormat write to standard output, LogWarning and LogError to standard error
+    /// (through Console.Out and Console.Error, so they can be redirected).
     /// </summary>
     public static class Debug
     {
@@ -156,11 +148,6 @@ namespace UnityEngine
         {
             Console.Error.WriteLine(Text(message));
         }
-
-        public static void LogException(Exception exception)
-        {
-            Console.Error.WriteLine(Text(exception));
-        }
     }
 
     /// <summary>
@@ -170,34 +157,20 @@ namespace UnityEngine
     {
         static readonly Dictionary<string, int> ints = new Dictionary<string, int>();
 
-        public static int GetInt(string key)
-        {
-            return GetInt(key, 0);
-        }
-
         public static int GetInt(string key, int defaultValue)
         {
             int value;
-            lock (ints)
-            {
-                return ints.TryGetValue(key, out value) ? value : defaultValue;
-            }
+            return ints.TryGetValue(key, out value) ? value : defaultValue;
         }
 
         public static void SetInt(string key, int value)
         {
-            lock (ints)
-            {
-                ints[key] = value;
-            }
+            ints[key] = value;
         }
 
         public static void DeleteAll()
         {
-            lock (ints)
-            {
-                ints.Clear();
-            }
+            ints.Clear();
         }
     }
 
@@ -277,11 +250,6 @@ namespace UnityEngine
     public static class GUI
     {
         static readonly Dictionary<Rect, string> labels = new Dictionary<Rect, string>();
-
-        public static void Label(Rect position, string text)
-        {
-            Label(position, text, null);
-        }
 
         public static void Label(Rect position, string text, GUIStyle style)
         {

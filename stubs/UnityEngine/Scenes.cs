@@ -1,6 +1,5 @@
 // Stand-in for the Unity engine: scenes (SceneManager, Scene, LoadSceneMode). Scenes have no
 // content: loading one records it by name.
-using System;
 using System.Collections.Generic;
 
 namespace UnityEngine.SceneManagement
@@ -20,14 +19,6 @@ namespace UnityEngine.SceneManagement
         {
             get { return sceneName; }
         }
-
-        public bool isLoaded
-        {
-            get { return SceneManager.IsLoaded(this); }
-        }
-
-        public static bool operator ==(Scene lhs, Scene rhs) { return lhs.handle == rhs.handle; }
-        public static bool operator !=(Scene lhs, Scene rhs) { return lhs.handle != rhs.handle; }
 
         public override bool Equals(object other) { return other is Scene && ((Scene)other).handle == handle; }
         public override int GetHashCode() { return handle; }
@@ -55,10 +46,6 @@ namespace UnityEngine.SceneManagement
 
         public static Scene GetSceneAt(int index)
         {
-            if (index < 0 || index >= scenes.Count)
-            {
-                throw new ArgumentException("Index out of range: " + index);
-            }
             return scenes[index];
         }
 
@@ -68,21 +55,12 @@ namespace UnityEngine.SceneManagement
         }
 
         /// <summary>
-        /// Makes a loaded scene the active one; false for a scene that is not loaded.
+        /// Makes a loaded scene the active one.
         /// </summary>
         public static bool SetActiveScene(Scene scene)
         {
-            if (!scenes.Contains(scene))
-            {
-                return false;
-            }
             active = scene;
             return true;
-        }
-
-        public static AsyncOperation LoadSceneAsync(string sceneName)
-        {
-            return LoadSceneAsync(sceneName, LoadSceneMode.Single);
         }
 
         /// <summary>
@@ -95,20 +73,13 @@ namespace UnityEngine.SceneManagement
             return new SceneLoadOperation(sceneName, mode);
         }
 
-        internal static bool IsLoaded(Scene scene)
-        {
-            return scene.handle != 0 && scenes.Contains(scene);
-        }
-
         internal static void FinishLoad(string sceneName, LoadSceneMode mode)
         {
-            Scene scene = new Scene();
-            scene.handle = ++lastHandle;
-            scene.sceneName = sceneName;
+            Scene scene = NewScene(sceneName);
             if (mode == LoadSceneMode.Single)
             {
                 scenes.Clear();
-                Host.DestroySceneObjects();
+                Host.DestroyRootObjects(true);
                 active = scene;
             }
             scenes.Add(scene);
@@ -117,11 +88,17 @@ namespace UnityEngine.SceneManagement
         internal static void ResetScenes()
         {
             scenes.Clear();
-            Scene scene = new Scene();
-            scene.handle = ++lastHandle;
-            scene.sceneName = string.Empty;
+            Scene scene = NewScene(string.Empty);
             scenes.Add(scene);
             active = scene;
+        }
+
+        static Scene NewScene(string sceneName)
+        {
+            Scene scene = new Scene();
+            scene.handle = ++lastHandle;
+            scene.sceneName = sceneName;
+            return scene;
         }
     }
 

@@ -17,31 +17,17 @@ namespace UnityEngine
         public Transform parent
         {
             get { return parentTransform; }
-            set { SetParent(value, true); }
-        }
-
-        public void SetParent(Transform parent)
-        {
-            SetParent(parent, true);
         }
 
         /// <summary>
-        /// Moves this transform under parent (null: to the root); with worldPositionStays the
-        /// world position and rotation are kept.
+        /// Moves this transform under parent (null: to the root), keeping its world position and
+        /// rotation.
         /// </summary>
-        public void SetParent(Transform parent, bool worldPositionStays)
+        public void SetParent(Transform parent)
         {
             if (ReferenceEquals(parent, parentTransform))
             {
                 return;
-            }
-            for (Transform t = parent; !ReferenceEquals(t, null); t = t.parentTransform)
-            {
-                if (ReferenceEquals(t, this))
-                {
-                    Debug.LogError("Can't parent " + name + " under itself or one of its children");
-                    return;
-                }
             }
             bool wasActive = gameObject.activeInHierarchy;
             Vector3 worldPosition = position;
@@ -55,11 +41,8 @@ namespace UnityEngine
             {
                 parent.children.Add(this);
             }
-            if (worldPositionStays)
-            {
-                position = worldPosition;
-                rotation = worldRotation;
-            }
+            position = worldPosition;
+            rotation = worldRotation;
             bool isActive = gameObject.activeInHierarchy;
             if (!wasActive && isActive)
             {
@@ -69,29 +52,6 @@ namespace UnityEngine
             {
                 Host.Deactivated(gameObject);
             }
-        }
-
-        public Transform root
-        {
-            get
-            {
-                Transform t = this;
-                while (!ReferenceEquals(t.parentTransform, null))
-                {
-                    t = t.parentTransform;
-                }
-                return t;
-            }
-        }
-
-        public int childCount
-        {
-            get { return children.Count; }
-        }
-
-        public Transform GetChild(int index)
-        {
-            return children[index];
         }
 
         /// <summary>
@@ -155,12 +115,6 @@ namespace UnityEngine
             }
         }
 
-        public Quaternion localRotation
-        {
-            get { return localRotationValue; }
-            set { localRotationValue = value; }
-        }
-
         public Quaternion rotation
         {
             get
@@ -171,12 +125,6 @@ namespace UnityEngine
             {
                 localRotationValue = ReferenceEquals(parentTransform, null) ? value : Quaternion.Inverse(parentTransform.rotation) * value;
             }
-        }
-
-        public Vector3 localEulerAngles
-        {
-            get { return localRotationValue.eulerAngles; }
-            set { localRotationValue = Quaternion.Euler(value); }
         }
 
         public Vector3 eulerAngles
@@ -190,52 +138,23 @@ namespace UnityEngine
             get { return localScaleValue; }
             set { localScaleValue = value; }
         }
-
-        /// <summary>
-        /// Hands this transform's place in the hierarchy and its values to replacement.
-        /// </summary>
-        internal void ReplaceWith(Transform replacement)
-        {
-            replacement.parentTransform = parentTransform;
-            replacement.children = children;
-            replacement.localPositionValue = localPositionValue;
-            replacement.localRotationValue = localRotationValue;
-            replacement.localScaleValue = localScaleValue;
-            if (!ReferenceEquals(parentTransform, null))
-            {
-                int index = parentTransform.children.IndexOf(this);
-                parentTransform.children[index] = replacement;
-            }
-            foreach (Transform child in children)
-            {
-                child.parentTransform = replacement;
-            }
-            children = new List<Transform>();
-            parentTransform = null;
-            destroyed = true;
-        }
     }
 
     /// <summary>
-    /// A UI transform: a size around a pivot (default the centre).
+    /// A UI transform: a size around a pivot at its centre.
     /// </summary>
     public sealed class RectTransform : Transform
     {
         public delegate void ReapplyDrivenProperties(RectTransform driven);
 
+        const float Pivot = 0.5f;
+
         Vector2 sizeDeltaValue = new Vector2(100f, 100f);
-        Vector2 pivotValue = new Vector2(0.5f, 0.5f);
 
         public Vector2 sizeDelta
         {
             get { return sizeDeltaValue; }
             set { sizeDeltaValue = value; }
-        }
-
-        public Vector2 pivot
-        {
-            get { return pivotValue; }
-            set { pivotValue = value; }
         }
 
         /// <summary>
@@ -246,7 +165,7 @@ namespace UnityEngine
         {
             get
             {
-                return new Rect(-pivotValue.x * sizeDeltaValue.x, -pivotValue.y * sizeDeltaValue.y, sizeDeltaValue.x, sizeDeltaValue.y);
+                return new Rect(-Pivot * sizeDeltaValue.x, -Pivot * sizeDeltaValue.y, sizeDeltaValue.x, sizeDeltaValue.y);
             }
         }
     }

@@ -5,20 +5,19 @@ using UnityEngine.EventSystems;
 namespace UnityEngine.UI
 {
     /// <summary>
-    /// A drawn UI element; adding one gives the object a RectTransform.
+    /// A drawn UI element.
     /// </summary>
-    [RequireComponent(typeof(RectTransform))]
     public abstract class Graphic : UIBehaviour
     {
         Color colorValue = Color.white;
 
-        public virtual Color color
+        public Color color
         {
             get { return colorValue; }
             set { colorValue = value; }
         }
 
-        public virtual Material material { get; set; }
+        public Material material { get; set; }
     }
 
     public abstract class MaskableGraphic : Graphic
@@ -29,10 +28,10 @@ namespace UnityEngine.UI
     {
         string textValue = string.Empty;
 
-        public virtual string text
+        public string text
         {
             get { return textValue; }
-            set { textValue = value ?? string.Empty; }
+            set { textValue = value; }
         }
     }
 
@@ -73,7 +72,7 @@ namespace UnityEngine.UI
         public string text
         {
             get { return textValue; }
-            set { textValue = value ?? string.Empty; }
+            set { textValue = value; }
         }
     }
 
