@@ -27,11 +27,9 @@ public class ByteBuffer
     /// </summary>
     public void EndWrite()
     {
-        writer.Flush();
         long end = stream.Position;
         stream.Position = headPos;
         writer.Write((int)(end - headPos - 4));
-        writer.Flush();
         stream.Position = end;
     }
 
@@ -47,13 +45,11 @@ public class ByteBuffer
 
     public byte[] GetBuffer()
     {
-        writer.Flush();
         return stream.ToArray();
     }
 
     public int GetLength()
     {
-        writer.Flush();
         return (int)stream.Length;
     }
 }

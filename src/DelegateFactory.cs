@@ -72,7 +72,7 @@ public static class DelegateFactory
 
 	static object ToResult(object[] results, Type t)
 	{
-		object o = (results != null && results.Length > 0) ? results[0] : null;
+		object o = results.Length > 0 ? results[0] : null;
 
 		if (t == typeof(char) && o != null && !(o is char))
 		{

@@ -98,7 +98,7 @@ public class LuaComponentWrap
 				ToLua.Push(L, component);
 				result = 1;
 			}
-			else if (num == 3 && LuaDLL.lua_type(L, 2) == LuaTypes.LUA_TSTRING && TypeChecker.CheckTypes(L, 2, typeof(string), typeof(string)))
+			else if (num == 3 && LuaDLL.lua_type(L, 2) == LuaTypes.LUA_TSTRING && TypeChecker.CheckTypes(L, 3, typeof(string)))
 			{
 				LuaComponent luaComponent = (LuaComponent)ToLua.CheckObject(L, 1, typeof(LuaComponent));
 				string child = ToLua.ToString(L, 2);

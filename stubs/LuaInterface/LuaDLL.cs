@@ -63,7 +63,6 @@ namespace LuaInterface
         }
 
         public static int lua_gettop(IntPtr L) { return Get(L).GetTop(); }
-        public static void lua_settop(IntPtr L, int top) { Get(L).SetTop(top); }
         public static void lua_pop(IntPtr L, int n) { Get(L).Pop(n); }
         public static void lua_pushvalue(IntPtr L, int idx) { Get(L).PushCopy(idx); }
         public static LuaTypes lua_type(IntPtr L, int idx) { return (LuaTypes)Get(L).Type(idx); }
@@ -99,8 +98,7 @@ namespace LuaInterface
             {
                 return null;
             }
-            byte[] bytes = lua.ToBuffer(idx, false);
-            return bytes == null ? null : Encoding.UTF8.GetString(bytes);
+            return Encoding.UTF8.GetString(lua.ToBuffer(idx, false));
         }
 
         public static double luaL_checknumber(IntPtr L, int idx)
@@ -115,11 +113,12 @@ namespace LuaInterface
         public static int luaL_checkinteger(IntPtr L, int idx)
         {
             Lua lua = Get(L);
-            if (!lua.IsInteger(idx) && !(lua.IsNumber(idx) && lua.ToNumber(idx) == Math.Floor(lua.ToNumber(idx))))
+            double n = lua.ToNumber(idx);
+            if (!lua.IsNumber(idx) || n != Math.Floor(n))
             {
                 throw ToLua.ArgError(L, idx, "integer");
             }
-            return (int)lua.ToNumber(idx);
+            return (int)n;
         }
 
         public static bool luaL_checkboolean(IntPtr L, int idx)
@@ -153,8 +152,8 @@ namespace LuaInterface
         }
 
         /// <summary>
-        /// Replaces the object on top with a proxy whose [k] calls get(obj, k) and [k] = v calls
-        /// set(obj, k, v).
+        /// Replaces the object on top with a proxy whose [k] calls get(obj, k). set is not used: the
+        /// only caller passes null.
         /// </summary>
         public static void tolua_bindthis(IntPtr L, LuaCSFunction get, LuaCSFunction set)
         {
@@ -164,8 +163,7 @@ namespace LuaInterface
             state.PushHelper(L, "bindthis");
             lua.PushCopy(obj);
             state.PushFunction(L, get);
-            state.PushFunction(L, set);
-            lua.Call(3, 1);
+            lua.Call(2, 1);
             lua.Replace(obj);
         }
 

@@ -1,31 +1,35 @@
-// Replacement for ToLua's LuaFunction, LuaTable and LuaByteBuffer (namespace LuaInterface): Lua
-// functions and tables held from C# through references in the registry of their LuaState.
+// Replacement for ToLua's LuaBaseRef, LuaFunction, LuaTable and LuaByteBuffer (namespace
+// LuaInterface): Lua functions and tables held from C# through references in the registry of their
+// LuaState.
 using System;
-using KeraLua;
 
 namespace LuaInterface
 {
-    public class LuaFunction
+    /// <summary>
+    /// Holds the value at idx through a reference, released once the holder is collected.
+    /// </summary>
+    public abstract class LuaBaseRef
     {
         internal readonly LuaState state;
         internal readonly int reference;
 
-        internal LuaFunction(LuaState state, int reference)
-        {
-            this.state = state;
-            this.reference = reference;
-        }
-
-        internal LuaFunction(IntPtr L, int idx)
+        internal LuaBaseRef(IntPtr L, int idx)
         {
             state = LuaState.Get(L);
             LuaDLL.lua_pushvalue(L, idx);
             reference = state.Ref(L);
         }
 
-        ~LuaFunction()
+        ~LuaBaseRef()
         {
             state.Release(reference);
+        }
+    }
+
+    public class LuaFunction : LuaBaseRef
+    {
+        internal LuaFunction(IntPtr L, int idx) : base(L, idx)
+        {
         }
 
         /// <summary>
@@ -45,21 +49,10 @@ namespace LuaInterface
         }
     }
 
-    public class LuaTable
+    public class LuaTable : LuaBaseRef
     {
-        internal readonly LuaState state;
-        internal readonly int reference;
-
-        internal LuaTable(IntPtr L, int idx)
+        internal LuaTable(IntPtr L, int idx) : base(L, idx)
         {
-            state = LuaState.Get(L);
-            LuaDLL.lua_pushvalue(L, idx);
-            reference = state.Ref(L);
-        }
-
-        ~LuaTable()
-        {
-            state.Release(reference);
         }
 
         /// <summary>

@@ -53,10 +53,5 @@ namespace LuaInterface
         {
             Debug.LogWarning(string.Format(format, args));
         }
-
-        public static void LogError(string format, params object[] args)
-        {
-            Debug.LogError(string.Format(format, args));
-        }
     }
 }

@@ -54,7 +54,7 @@ local function assign(ct, obj, k, v, static)
     error('field or property ' .. tostring(k) .. ' does not exist or is read-only', 3)
 end
 function H.newclass(name)
-    local ct = { ['.get'] = {}, ['.set'] = {}, ['.name'] = name, __gc = gc }
+    local ct = { ['.get'] = {}, ['.set'] = {}, __gc = gc }
     ct.__index = function(obj, k)
         if type(k) == 'number' then
             local c = ct
@@ -88,11 +88,8 @@ end
 function H.get(t, k)
     return t[k]
 end
-function H.bindthis(obj, get, set)
-    return setmetatable({}, {
-        __index = function(_, k) return get(obj, k) end,
-        __newindex = function(_, k, v) set(obj, k, v) end,
-    })
+function H.bindthis(obj, get)
+    return setmetatable({}, { __index = function(_, k) return get(obj, k) end })
 end
 function H.searcher(load)
     package.searchers = { package.searchers[1], function(name) return load(name) end }
@@ -111,7 +108,6 @@ return H
         readonly Dictionary<object, int> objectIds = new Dictionary<object, int>(ReferenceEqualityComparer.Instance);
         readonly Dictionary<int, object> objects = new Dictionary<int, object>();
         readonly Dictionary<object, object> enums = new Dictionary<object, object>();
-        readonly Dictionary<string, LuaFunction> globalFunctions = new Dictionary<string, LuaFunction>();
         readonly List<int> modules = new List<int>();
         readonly System.Collections.Concurrent.ConcurrentQueue<int> released = new System.Collections.Concurrent.ConcurrentQueue<int>();
         readonly int helpers;
@@ -571,44 +567,21 @@ return H
             return results;
         }
 
+        /// <summary>
+        /// The global function name, or null (logged when logMiss) if that global is not a function.
+        /// </summary>
         public LuaFunction GetFunction(string name, bool logMiss = true)
         {
-            int top = lua.GetTop();
-            lua.PushGlobalTable();
-            foreach (string part in name.Split('.'))
-            {
-                if (lua.Type(-1) != LuaType.Table)
-                {
-                    lua.PushNil();
-                    break;
-                }
-                lua.GetField(-1, part);
-                lua.Remove(-2);
-            }
             LuaFunction func = null;
-            if (lua.Type(-1) == LuaType.Function)
+            if (lua.GetGlobal(name) == LuaType.Function)
             {
-                if (globalFunctions.TryGetValue(name, out func))
-                {
-                    PushRef(L, func.reference);
-                    if (!lua.RawEqual(-1, -2))
-                    {
-                        func = null;
-                    }
-                    lua.Pop(1);
-                }
-                if (func == null)
-                {
-                    lua.PushCopy(-1);
-                    func = new LuaFunction(this, lua.Ref(LuaRegistry.Index));
-                    globalFunctions[name] = func;
-                }
+                func = new LuaFunction(L, -1);
             }
             else if (logMiss)
             {
                 Debugger.LogWarning("Lua function {0} not exists", name);
             }
-            lua.SetTop(top);
+            lua.Pop(1);
             return func;
         }
     }

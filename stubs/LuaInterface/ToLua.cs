@@ -33,8 +33,7 @@ namespace LuaInterface
                 case bool b: LuaDLL.lua_pushboolean(L, b); return;
                 case string s: LuaDLL.lua_pushstring(L, s); return;
                 case LuaByteBuffer bb: LuaDLL.Get(L).PushBuffer(bb.buffer); return;
-                case LuaFunction f: LuaState.Get(L).PushRef(L, f.reference); return;
-                case LuaTable t: LuaState.Get(L).PushRef(L, t.reference); return;
+                case LuaBaseRef r: LuaState.Get(L).PushRef(L, r.reference); return;
                 case Enum _: break;
                 case sbyte _: case byte _: case short _: case ushort _: case int _: case uint _: case long _: case char _:
                     LuaDLL.lua_pushinteger(L, Convert.ToInt64(o)); return;
@@ -50,14 +49,10 @@ namespace LuaInterface
         }
 
         /// <summary>
-        /// The object of a userdata; any other value as ToVarObject gives it.
+        /// The same as ToVarObject; ToLua has both names.
         /// </summary>
         public static object ToObject(IntPtr L, int idx)
         {
-            if (LuaDLL.lua_type(L, idx) == LuaTypes.LUA_TUSERDATA)
-            {
-                return LuaState.Get(L).ToObject(L, idx);
-            }
             return ToVarObject(L, idx);
         }
 
@@ -271,16 +266,14 @@ namespace LuaInterface
             return true;
         }
 
+        // Only what the wraps ask about (string, byte[] and object types): nil for any reference
+        // type, a string for string or byte[], a userdata for the type of its object.
         static bool CheckType(IntPtr L, int idx, Type t)
         {
             switch (LuaDLL.lua_type(L, idx))
             {
                 case LuaTypes.LUA_TNIL: return !t.IsValueType;
-                case LuaTypes.LUA_TBOOLEAN: return t == typeof(bool);
-                case LuaTypes.LUA_TNUMBER: return t.IsPrimitive && t != typeof(bool);
-                case LuaTypes.LUA_TSTRING: return t == typeof(string) || t == typeof(byte[]) || t == typeof(char[]);
-                case LuaTypes.LUA_TTABLE: return t == typeof(LuaTable) || t.IsArray;
-                case LuaTypes.LUA_TFUNCTION: return t == typeof(LuaFunction) || typeof(Delegate).IsAssignableFrom(t);
+                case LuaTypes.LUA_TSTRING: return t == typeof(string) || t == typeof(byte[]);
                 case LuaTypes.LUA_TUSERDATA: return t.IsInstanceOfType(LuaState.Get(L).ToObject(L, idx));
             }
             return false;
