@@ -158,7 +158,7 @@ public class ManualWrap
                 string type = ToLua.ToString(TryCatch.L, -1);
                 Component component = (Transform_Child as Transform).gameObject.GetComponent(type);
                 // The component is reused when present, so repeated calls never add duplicates.
-                if (component == null) { component = (Transform_Child as Transform).gameObject.AddComponent(Type.GetType(type)); }
+                if (component == null) { component = (Transform_Child as Transform).gameObject.AddComponent(GetType(type)); }
                 Out(component);
             });
             RegFunction("SubGet", (T) =>
@@ -537,18 +537,18 @@ public class ManualWrap
                 LuaTypes types = LuaDLL.lua_type(TryCatch.L, pos);
                 if (types == LuaTypes.LUA_TTABLE)
                 {
-                    // A table whose first element is a string is read as a typed argument {marker,
-                    // value}; any other table falls through to ToVarObject unchanged.
+                    // A table whose first element is a paramMap marker is read as a typed argument
+                    // {marker, value}; any other table falls through to ToVarObject unchanged.
                     LuaDLL.lua_rawgeti(TryCatch.L, pos, 1);
                     if (LuaDLL.lua_isstring(TryCatch.L, -1) > 0)
                     {
                         string str = LuaDLL.lua_tostring(TryCatch.L, -1);
                         // A marker such as "Vector3[]" or "OnClick()" collapses to its "[]" or
                         // "()" entry so one handler covers every element type or delegate name;
-                        // any other string must be an exact paramMap key or the lookup throws.
+                        // any other string must be an exact paramMap key.
                         if (str.EndsWith("[]")) { str = "[]"; }
                         else if (str.EndsWith("()")) { str = "()"; }
-                        invoke = paramMap[str];
+                        paramMap.TryGetValue(str, out invoke);
                         if (invoke != null)
                         {
                             // Pushes the value so each paramMap entry sees it at -1 and the marker
@@ -577,7 +577,12 @@ public class ManualWrap
     public static void ManualFunction_Call(TryCatchInfo T)
     {
         BindingFlags flag = BindingFlags.CreateInstance;
-        Out(T.type.InvokeMember(null, flag, null, null, LuaToParams(2)));
+        // Slot 1 holds the class table in Cs.X(...) and Cs.X:New(...), and the first argument in
+        // Cs.X.New(...).
+        LuaDLL.lua_getglobal(TryCatch.L, "Cs_" + T.type.FullName.Replace('.', '_'));
+        bool classAtFirst = LuaDLL.lua_rawequal(TryCatch.L, 1, -1) != 0;
+        LuaDLL.lua_pop(TryCatch.L, 1);
+        Out(T.type.InvokeMember(null, flag, null, null, LuaToParams(classAtFirst ? 2 : 1)));
     }
 
     public static void ManualFunction_RegFunc(TryCatchInfo T)

@@ -65,7 +65,7 @@ public class ManualWrapTests
         {
             object[] r = Game.Lua(@"
                 local SB = Cs.System_Text_StringBuilder
-                local sb, sb2 = SB('ab'), SB:New('cd')
+                local sb, sb2, sb3 = SB('ab'), SB:New('cd'), SB.New('ef')
                 sb:Append({'int', 3})
                 local built = sb:ToString()
                 sb.Length = {'int', 2}
@@ -77,16 +77,19 @@ public class ManualWrapTests
                 b:WriteBuffer({'LuaByteBuffer', 'abc'})
                 Cs.MessageCenter.Register('mw', {'MessageFunc()', function(a) got = a end})
                 Cs.MessageCenter.Post('mw', {'UnityEngine.Vector3[]', {v, {x = 7, y = 8, z = 9}}})
-                return built, sb:ToString(), sb.Length, sb2:ToString(), v.x, v.y, Cs.AppInfo.language,
+                Cs.MessageCenter.Register('mp', {'MessageFunc()', function(t) plain = t[2] end})
+                Cs.MessageCenter.Post('mp', {5, 6})
+                return built, sb:ToString(), sb.Length, sb2:ToString() .. sb3:ToString(), v.x, v.y, Cs.AppInfo.language,
                     Cs.UnityEngine_Time.timeScale, Cs.System_String.Join('-', {'stringArray', {'a', 'b'}}),
                     Cs.System_Text_Encoding.UTF8:GetString({'byteBuffer', 'hey'}), b:GetLength()");
-            Assert.Equal(new object[] { "ab3", "ab", 2.0, "cd", 1.5, 4.5, 2.0, 0.5, "a-b", "hey", 3.0 }, r);
+            Assert.Equal(new object[] { "ab3", "ab", 2.0, "cdef", 1.5, 4.5, 2.0, 0.5, "a-b", "hey", 3.0 }, r);
             Assert.Equal(2, AppInfo.language);
             Assert.Equal(0.5f, Time.timeScale);
 
             Game.Frames(1);
             Vector3[] got = (Vector3[])Game.Global("got");
             Assert.Equal(new[] { new Vector3(1.5f, 4.5f, 3), new Vector3(7, 8, 9) }, got);
+            Assert.Equal(6.0, Game.Global("plain"));
         }
         finally
         {
@@ -141,13 +144,15 @@ public class ManualWrapTests
             root:SetActive(true)
             label:SetActive('..', false)
             local c1, c2 = root:AddComponent('LuaCallback'), root:AddComponent('LuaCallback')
+            local image = root:AddComponent('UnityEngine.UI.Image')
             root.callback = function(t, state) called = state end
             button.interactable = false
             return hidden, rootHidden, root.activeSelf, rawequal(c1, c2), root:SubGet('label', 'Text'),
-                input.text, mesh.text, button.interactable",
+                input.text, mesh.text, button.interactable, image",
             root.transform, label.transform, input.transform, mesh.transform, button.transform);
 
-        Assert.Equal(new object[] { false, false, false, true, text, "typed", "3d", false }, r);
+        Assert.Equal(new object[] { false, false, false, true, text, "typed", "3d", false, root.GetComponent<Image>() }, r);
+        Assert.NotNull(r[8]);
         Assert.Equal("hi!", text.text);
         Assert.Single(root.GetComponentsInChildren<LuaCallback>(true));
         root.GetComponent<LuaCallback>().Call("done");

@@ -72,9 +72,10 @@ namespace LuaInterface
         public static void lua_pushnumber(IntPtr L, double n) { Get(L).PushNumber(n); }
         public static double lua_tonumber(IntPtr L, int idx) { return Get(L).ToNumber(idx); }
         public static bool lua_toboolean(IntPtr L, int idx) { return Get(L).ToBoolean(idx); }
-        public static int lua_isstring(IntPtr L, int idx) { return Get(L).IsString(idx) ? 1 : 0; }
+        public static int lua_isstring(IntPtr L, int idx) { return Get(L).IsStringOrNumber(idx) ? 1 : 0; }
         public static void lua_getglobal(IntPtr L, string name) { Get(L).GetGlobal(name); }
         public static void lua_rawset(IntPtr L, int idx) { Get(L).RawSet(idx); }
+        public static int lua_rawequal(IntPtr L, int idx1, int idx2) { return Get(L).RawEqual(idx1, idx2) ? 1 : 0; }
         public static void lua_rawgeti(IntPtr L, int idx, long n) { Get(L).RawGetInteger(idx, n); }
 
         public static void lua_pushstring(IntPtr L, string s)
@@ -94,7 +95,7 @@ namespace LuaInterface
         public static string lua_tostring(IntPtr L, int idx)
         {
             Lua lua = Get(L);
-            if (!lua.IsString(idx))
+            if (!lua.IsStringOrNumber(idx))
             {
                 return null;
             }

@@ -115,10 +115,6 @@ namespace UnityEngine
         bool active = true;
         string objectTag = "Untagged";
 
-        public GameObject() : this("New Game Object")
-        {
-        }
-
         public GameObject(string name) : this(name, new Type[0])
         {
         }
