@@ -19,6 +19,11 @@ public class ResourceManager
         {
             bundles[name].Unload(true);
             bundles.Remove(name);
+            // the assets loaded from it are destroyed with it
+            foreach (string key in new List<string>(assets.Keys))
+            {
+                if (key.StartsWith(name + "/")) { assets.Remove(key); }
+            }
         }
     }
 
@@ -126,11 +131,19 @@ public class ResourceManager
             if (!bundles.TryGetValue(bundleNameList[i], out bundle))
             {
                 string[] deps = GetDependencies(bundleNameList[i]);
-                yield return LoadBundlesCo(deps, null);
+                if (deps != null)
+                {
+                    yield return LoadBundlesCo(deps, null);
+                }
 
                 AssetBundleCreateRequest ret = AssetBundle.LoadFromFileAsync(Util.BundlesPath(bundleNameList[i].ToLower()));
                 yield return ret;
                 bundle = ret.assetBundle;
+                // a load of the same bundle that ended meanwhile keeps it open, and this one fails
+                if (bundle == null)
+                {
+                    bundles.TryGetValue(bundleNameList[i], out bundle);
+                }
                 bundles[bundleNameList[i]] = bundle;
             }
             list.Add(bundle);

@@ -142,11 +142,12 @@ public class DataTests
         r = Game.Lua(@"
             local dep, old = ResourceManager.LoadBundle('t7dep'), ResourceManager.LoadBundle('t7res')
             ResourceManager.UnloadBundle('t7res')
-            return dep, old, ResourceManager.LoadBundle('t7res')");
+            return dep, old, ResourceManager.LoadBundle('t7res'), ResourceManager.LoadAsset('t7res', 'hero')");
         Assert.True((AssetBundle)r[0]);
         Assert.False((AssetBundle)r[1]);
         Assert.False((TextAsset)hero);
         Assert.True((AssetBundle)r[2]);
+        Assert.True((TextAsset)r[3]);
     }
 
     [Fact]
@@ -179,6 +180,17 @@ public class DataTests
         Assert.Equal(new object[] { true, 2.0 }, r[2..]);
         Assert.Equal(3, SceneManager.sceneCount);
         Assert.Equal("t7extra", SceneManager.GetActiveScene().name);
+
+        // where no manifest bundle can be opened, the bundle is loaded without dependencies
+        Game.Write("t7nomanifest/t7solo.unity3d/solo.txt", "solo");
+        Forget(typeof(ResourceManager), "manifest");
+        Game.Lua(@"
+            local path = Util.localBundlesPath
+            Util.localBundlesPath = Cs.UnityEngine_Application.dataPath .. '/t7nomanifest/'
+            ResourceManager.LoadBundlesAsync({ 't7solo' }, function(list) solo = list end)
+            Util.localBundlesPath = path");
+        Game.Frames(2);
+        Assert.Equal("t7solo.unity3d", ((AssetBundle)Game.Global("solo[0]")).name);
     }
 
     [Fact]
