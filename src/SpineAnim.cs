@@ -23,8 +23,8 @@ public class SpineAnim : MonoBehaviour {
             Slot slot = slots.Items[i];
             if (slot.data.name.Equals(name))
             {
-                slot.data.AttachmentName = bShow ? name : null;
                 slot.SetToSetupPose();
+                slot.Attachment = bShow ? anim.Skeleton.GetAttachment(i, name) : null;
                 break;
             }
         }
@@ -57,6 +57,7 @@ public class SpineAnim : MonoBehaviour {
     }
 
     public void AddAnim(string name, bool loop) {
-        anim.AnimationState.AddAnimation(0, name, loop, anim.AnimationState.GetCurrent(0).Animation.duration);
+        TrackEntry current = anim.AnimationState.GetCurrent(0);
+        anim.AnimationState.AddAnimation(0, name, loop, current == null ? 0 : current.Animation.duration);
     }
 }

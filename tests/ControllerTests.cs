@@ -264,10 +264,16 @@ public class ControllerTests
             return M");
         GameObject hero = new GameObject("hero");
         SkeletonAnimation skeletonAnimation = hero.AddComponent<SkeletonAnimation>();
-        skeletonAnimation.Initialize(new SkeletonData().AddSkin("red").AddSkin("blue")
-            .AddSlot("hat", "hat").AddSlot("wing", "wing").AddAnimation("idle", 0.5f).AddAnimation("run", 1f));
+        SkeletonData data = new SkeletonData().AddSkin("red").AddSkin("blue")
+            .AddSlot("hat", "hat").AddSlot("wing", "wing").AddAnimation("idle", 0.5f).AddAnimation("run", 1f);
+        skeletonAnimation.Initialize(data);
         hero.AddComponent<SpineAnim>();
         LuaComponent.Bind(hero, "HeroAnim");
+        // a second character of the same data, whose track is still empty
+        GameObject other = new GameObject("other");
+        other.AddComponent<SkeletonAnimation>().Initialize(data);
+        other.AddComponent<SpineAnim>().AddAnim("idle", false);
+        Assert.Equal("idle", other.GetComponent<SkeletonAnimation>().AnimationState.GetCurrent(0).Animation.name);
 
         object[] r = hero.GetComponent<SpineAnim>().CallLua("Dress");
         Assert.Equal(1.0, r[0]);
@@ -277,6 +283,9 @@ public class ControllerTests
         Assert.Equal("blue", skeleton.Skin);
         Assert.Null(skeleton.Slots.Items[0].Attachment);
         Assert.Equal("wing", skeleton.Slots.Items[1].Attachment);
+        Slot otherHat = other.GetComponent<SkeletonAnimation>().skeleton.Slots.Items[0];
+        otherHat.SetToSetupPose();
+        Assert.Equal("hat", otherHat.Attachment);
         Assert.True(skeleton.FlipX);
         Assert.Equal(new[] { 0.5f, 0.25f, 1f, 0.75f }, new[] { skeleton.R, skeleton.G, skeleton.B, skeleton.A });
         Assert.Equal(2f, skeletonAnimation.timeScale);

@@ -116,6 +116,15 @@ namespace Spine
 			}
 		}
 
+		/// <summary>
+		/// The attachment of that name for the slot at slotIndex: one the slot's setup data names;
+		/// null when there is none.
+		/// </summary>
+		public string GetAttachment(int slotIndex, string attachmentName)
+		{
+			return Slots.Items[slotIndex].data.AttachmentName == attachmentName ? attachmentName : null;
+		}
+
 		public void SetSkin(string skinName)
 		{
 			if (!data.Skins.Contains(skinName))
@@ -168,13 +177,17 @@ namespace Spine
 
 		/// <summary>
 		/// Queues the animation after the last entry of the track, starting delay seconds after that
-		/// entry starts (a delay of 0 or less counts from its end). The track must be playing: SpineAnim
-		/// queues only after the current entry.
+		/// entry starts (a delay of 0 or less counts from its end); on an empty track it plays at once.
 		/// </summary>
 		public TrackEntry AddAnimation(int trackIndex, string animationName, bool loop, float delay)
 		{
 			TrackEntry entry = NewEntry(animationName, delay);
 			TrackEntry last = GetCurrent(trackIndex);
+			if (last == null)
+			{
+				tracks[trackIndex] = entry;
+				return entry;
+			}
 			while (last.Next != null)
 			{
 				last = last.Next;
