@@ -149,7 +149,7 @@ public class SocketClient {
 	void OnDisconnected(int protocal, string msg) {
 		if (client != null)
 		{
-		  Close();   //关掉客户端链接
+		  Close(true);   //关掉客户端链接
 		  PostMessage(protocal, null);
 		  Util.LogError(msg);
 		}
@@ -203,10 +203,10 @@ public class SocketClient {
 
 	//--------------------------------------
 	/// <summary>
-	/// 关闭连接
+	/// 关闭连接; keepListening 时监听模式继续接受下一个客户端
 	/// </summary>
-	public void Close() {
-		if (server != null){
+	public void Close(bool keepListening = false) {
+		if (server != null && !keepListening){
 			var s = server;
 			server = null;
 			s.Stop();
@@ -214,9 +214,7 @@ public class SocketClient {
 		if (client != null) {
 			var c = client;
 			client = null;
-			if (c.Connected) {
-				c.Close();
-			}
+			c.Close();
 			if (server != null){
 				try
 				{

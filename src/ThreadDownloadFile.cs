@@ -27,16 +27,16 @@ public class ThreadDownloadFile {
         client.DownloadProgressChanged += (object sender, DownloadProgressChangedEventArgs e) =>{
             if (e.ProgressPercentage != progress) {
                 progress = e.ProgressPercentage;
-                fileSize = e.TotalBytesToReceive;
-                bytesReceived = e.BytesReceived;
             }
+            fileSize = e.TotalBytesToReceive;
+            bytesReceived = e.BytesReceived;
         };
         client.DownloadFileCompleted += (object sender, AsyncCompletedEventArgs e) => {
             if (e.Error != null) {
                 error = e.Error.Message;
             } else if (e.Cancelled) {
                 error = "Cancelled";
-            } else if (bytesReceived != fileSize){
+            } else if (fileSize >= 0 && bytesReceived != fileSize){
                 error = "bytesReceived != fileSize";
             }
 			if (error == null) {
@@ -49,6 +49,7 @@ public class ThreadDownloadFile {
 				MessageCenter.Call (onComplete, this);
             }
             isComplete = true;
+            client.Dispose();
         };
 
         client.DownloadFileAsync(new Uri(url), path + ext);

@@ -12,14 +12,16 @@ public class ThreadManager {
     IEnumerator _Do(ThreadCallFunc doFunc, ThreadCallFunc onComplete)
     {
         bool isComplete = false;
+        System.Exception error = null;
 
         Thread td = new Thread(() => {
             try
             {
                 doFunc();
             }
-			catch (System.Exception)
+			catch (System.Exception e)
             {
+                error = e;
             }
             isComplete = true;
         });
@@ -30,7 +32,11 @@ public class ThreadManager {
             yield return new WaitForEndOfFrame();
         }
 
-        if (onComplete != null)
+        if (error != null)
+        {
+            Util.LogError("Do failed! " + error.Message);
+        }
+        else if (onComplete != null)
         {
             onComplete();
         }

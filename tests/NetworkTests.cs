@@ -120,7 +120,7 @@ public class NetworkTests
         Assert.Equal("6|-2:nil", Last());
         Assert.Contains("refused", log);
 
-        // listen mode: one client, both ways, then Close
+        // listen mode: one client, both ways; the next one once it leaves; then Close
         int port = FreePort();
         Game.Lua("l = SocketClient.New() l:Linsten(" + port + ")");
         TcpClient c = new TcpClient();
@@ -132,6 +132,15 @@ public class NetworkTests
         Assert.Equal("8|5:up", Last());
         Game.Lua("l:Send(6, 'down')");
         Assert.Equal(Frame(6, "down"), Read(c.GetStream(), 12));
+        c.Close();
+        Game.Log(() => Assert.True(FramesUntil(() => (double)Game.Global("#msgs") >= 9)));
+        Assert.Equal("9|-3:nil", Last());
+        c = new TcpClient();
+        c.Connect(Network.player.ipAddress, port);
+        c.ReceiveTimeout = 5000;
+        c.GetStream().Write(Frame(4, "again"));
+        Assert.True(FramesUntil(() => (double)Game.Global("#msgs") >= 11));
+        Assert.Equal("11|4:again", Last());
         Game.Lua("l:Close()");
         Assert.Empty(Read(c.GetStream(), 1));
         Assert.Equal(false, Game.Global("l:IsConnected()"));
@@ -144,22 +153,29 @@ public class NetworkTests
         Game.Start();
         Thread main = Thread.CurrentThread;
         ManualResetEventSlim release = new ManualResetEventSlim(false);
-        Thread worker = null, completer = null, completerAfterThrow = null;
-        bool workEnded = false, completedAfterWork = false;
-        ThreadManager.Do(() => { worker = Thread.CurrentThread; release.Wait(5000); workEnded = true; }, () =>
+        Thread worker = null, completer = null, failing = null;
+        bool workEnded = false, completedAfterWork = false, completedAfterThrow = false;
+        string log = Game.Log(() =>
         {
-            completer = Thread.CurrentThread;
-            completedAfterWork = workEnded;
+            ThreadManager.Do(() => { worker = Thread.CurrentThread; release.Wait(5000); workEnded = true; }, () =>
+            {
+                completer = Thread.CurrentThread;
+                completedAfterWork = workEnded;
+            });
+            ThreadManager.Do(() => { failing = Thread.CurrentThread; throw new InvalidOperationException("work fails"); },
+                () => completedAfterThrow = true);
+            Assert.True(SpinWait.SpinUntil(() => failing != null, 5000));
+            Game.Frames(2);
+            Assert.Null(completer);
+            release.Set();
+            Assert.True(FramesUntil(() => completer != null));
         });
-        ThreadManager.Do(() => { throw new InvalidOperationException("work fails"); }, () => completerAfterThrow = Thread.CurrentThread);
-        Assert.True(FramesUntil(() => completerAfterThrow != null));
-        Assert.Null(completer);
-        release.Set();
-        Assert.True(FramesUntil(() => completer != null));
         Assert.True(completedAfterWork);
         Assert.Same(main, completer);
-        Assert.Same(main, completerAfterThrow);
         Assert.NotSame(main, worker);
+        // a failed work is logged and not completed
+        Assert.False(completedAfterThrow);
+        Assert.Contains("work fails", log);
     }
 
     [Fact]
@@ -179,10 +195,13 @@ public class NetworkTests
                 while (true)
                 {
                     HttpListenerContext ctx = http.GetContext();
-                    bool found = ctx.Request.Url.AbsolutePath == "/file.bin";
+                    // "/empty.bin" is sent in chunks, with no length ahead, and has none
+                    bool streamed = ctx.Request.Url.AbsolutePath == "/empty.bin";
+                    bool found = streamed || ctx.Request.Url.AbsolutePath == "/file.bin";
                     ctx.Response.StatusCode = found ? 200 : 404;
-                    ctx.Response.ContentLength64 = found ? content.Length : 0;
-                    if (found) ctx.Response.OutputStream.Write(content);
+                    if (streamed) ctx.Response.SendChunked = true;
+                    else ctx.Response.ContentLength64 = found ? content.Length : 0;
+                    if (found && !streamed) ctx.Response.OutputStream.Write(content);
                     ctx.Response.Close();
                 }
             }
@@ -201,6 +220,13 @@ public class NetworkTests
             Assert.Equal(new object[] { 50000.0, 50000.0, 100.0, "nil", true, path }, Game.Lua("return table.unpack(done)"));
             Assert.Equal(content, File.ReadAllBytes(path));
             Assert.False(File.Exists(path + ".data"));
+
+            string empty = Path.Combine(dir, "empty.bin");
+            ThreadDownloadFile emptyDone = null;
+            ThreadManager.DownloadFile("http://127.0.0.1:" + port + "/empty.bin", empty, args => emptyDone = (ThreadDownloadFile)args[0]);
+            Assert.True(FramesUntil(() => emptyDone != null));
+            Assert.Null(emptyDone.error);
+            Assert.Empty(File.ReadAllBytes(empty));
 
             string missing = Path.Combine(dir, "missing.bin");
             ThreadDownloadFile failed = null;
