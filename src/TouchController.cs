@@ -146,7 +146,7 @@ public class TouchController : MonoBehaviour,IDragHandler, IPointerDownHandler, 
 
     public void CancelPointer()
     {
-        OnPointerUp(leftTouchData);
-        OnPointerUp(rightTouchData);
+        if (leftTouchData != null) { OnPointerUp(leftTouchData); }
+        if (rightTouchData != null) { OnPointerUp(rightTouchData); }
     }
 }
