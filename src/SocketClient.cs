@@ -39,6 +39,7 @@ public class SocketClient {
 	}
 
 	void OnAccept(IAsyncResult asr) {
+		readStream.SetLength(0);
 		try{
 			client = server.EndAcceptTcpClient(asr);
 			client.SendTimeout = 10000;

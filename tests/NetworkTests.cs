@@ -132,6 +132,9 @@ public class NetworkTests
         Assert.Equal("8|5:up", Last());
         Game.Lua("l:Send(6, 'down')");
         Assert.Equal(Frame(6, "down"), Read(c.GetStream(), 12));
+        // it leaves in the middle of a frame
+        c.GetStream().Write(Frame(5, "cut"), 0, 6);
+        Thread.Sleep(200);
         c.Close();
         Game.Log(() => Assert.True(FramesUntil(() => (double)Game.Global("#msgs") >= 9)));
         Assert.Equal("9|-3:nil", Last());
