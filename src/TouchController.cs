@@ -31,7 +31,7 @@ public class TouchController : MonoBehaviour,IDragHandler, IPointerDownHandler, 
 
     void SetWeaponDir(Vector3 pos) {
         dropPos = pos;
-        angle.z = Mathf.Acos(pos.y) * 57.29578f;
+        angle.z = Mathf.Acos(pos.y) * Mathf.Rad2Deg;
         if (pos.x > 0) {
             angle.z = -angle.z;
         }
