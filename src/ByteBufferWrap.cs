@@ -30,8 +30,8 @@ public class ByteBufferWrap
 		int result;
 		try
 		{
-			int num = LuaDLL.lua_gettop(L);
-			if (num == 0)
+			int count = LuaDLL.lua_gettop(L);
+			if (count == 0)
 			{
 				ByteBuffer obj = new ByteBuffer();
 				ToLua.PushObject(L, obj);

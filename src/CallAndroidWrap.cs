@@ -41,10 +41,10 @@ public class CallAndroidWrap
 		int result;
 		try
 		{
-			int num = LuaDLL.lua_gettop(L);
+			int count = LuaDLL.lua_gettop(L);
 			// Only the no-argument form is accepted; any argument count other than zero raises a
 			// Lua error.
-			if (num == 0)
+			if (count == 0)
 			{
 				CallAndroid obj = new CallAndroid();
 				ToLua.PushObject(L, obj);

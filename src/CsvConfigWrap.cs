@@ -39,10 +39,10 @@ public class CsvConfigWrap
 		int result;
 		try
 		{
-			int num = LuaDLL.lua_gettop(L);
+			int count = LuaDLL.lua_gettop(L);
 			// The constructor requires exactly two strings, the file name and the whole file text;
 			// any other argument count raises a Lua error.
-			if (num == 2)
+			if (count == 2)
 			{
 				string fileName = ToLua.CheckString(L, 1);
 				string fileContent = ToLua.CheckString(L, 2);

@@ -29,9 +29,9 @@ public class CsvItemWrap
 		int result;
 		try
 		{
-			int num = LuaDLL.lua_gettop(L);
+			int count = LuaDLL.lua_gettop(L);
 			// Only the no-argument form is accepted; any arguments raise a Lua error.
-			if (num == 0)
+			if (count == 0)
 			{
 				CsvItem obj = new CsvItem();
 				ToLua.PushObject(L, obj);

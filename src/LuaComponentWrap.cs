@@ -35,15 +35,15 @@ public class LuaComponentWrap
 		try
 		{
 			// LuaComponent.Bind(go) or LuaComponent.Bind(go, moduleName).
-			int num = LuaDLL.lua_gettop(L);
-			if (num == 1)
+			int count = LuaDLL.lua_gettop(L);
+			if (count == 1)
 			{
 				GameObject go = (GameObject)ToLua.CheckUnityObject(L, 1, typeof(GameObject));
 				LuaTable table = LuaComponent.Bind(go);
 				ToLua.Push(L, table);
 				result = 1;
 			}
-			else if (num == 2)
+			else if (count == 2)
 			{
 				GameObject go = (GameObject)ToLua.CheckUnityObject(L, 1, typeof(GameObject));
 				string moduleName = ToLua.CheckString(L, 2);
@@ -89,8 +89,8 @@ public class LuaComponentWrap
 		try
 		{
 			// comp:SubGet(name), comp:SubGet(childPath, name) or comp:SubGet(childComponent, name).
-			int num = LuaDLL.lua_gettop(L);
-			if (num == 2)
+			int count = LuaDLL.lua_gettop(L);
+			if (count == 2)
 			{
 				LuaComponent luaComponent = (LuaComponent)ToLua.CheckObject(L, 1, typeof(LuaComponent));
 				string name = ToLua.CheckString(L, 2);
@@ -98,7 +98,7 @@ public class LuaComponentWrap
 				ToLua.Push(L, component);
 				result = 1;
 			}
-			else if (num == 3 && LuaDLL.lua_type(L, 2) == LuaTypes.LUA_TSTRING && TypeChecker.CheckTypes(L, 3, typeof(string)))
+			else if (count == 3 && LuaDLL.lua_type(L, 2) == LuaTypes.LUA_TSTRING && TypeChecker.CheckTypes(L, 3, typeof(string)))
 			{
 				LuaComponent luaComponent = (LuaComponent)ToLua.CheckObject(L, 1, typeof(LuaComponent));
 				string child = ToLua.ToString(L, 2);
@@ -107,7 +107,7 @@ public class LuaComponentWrap
 				ToLua.Push(L, component);
 				result = 1;
 			}
-			else if (num == 3)
+			else if (count == 3)
 			{
 				LuaComponent luaComponent = (LuaComponent)ToLua.CheckObject(L, 1, typeof(LuaComponent));
 				// nil is allowed: SubGet then looks on this component's own object.
@@ -136,8 +136,8 @@ public class LuaComponentWrap
 		try
 		{
 			// The module name is optional, as in C#.
-			int num = LuaDLL.lua_gettop(L);
-			if (num == 2)
+			int count = LuaDLL.lua_gettop(L);
+			if (count == 2)
 			{
 				LuaComponent luaComponent = (LuaComponent)ToLua.CheckObject(L, 1, typeof(LuaComponent));
 				string name = ToLua.CheckString(L, 2);
@@ -145,7 +145,7 @@ public class LuaComponentWrap
 				ToLua.Push(L, table);
 				result = 1;
 			}
-			else if (num == 3)
+			else if (count == 3)
 			{
 				LuaComponent luaComponent = (LuaComponent)ToLua.CheckObject(L, 1, typeof(LuaComponent));
 				string name = ToLua.CheckString(L, 2);
@@ -172,8 +172,8 @@ public class LuaComponentWrap
 		int result;
 		try
 		{
-			int num = LuaDLL.lua_gettop(L);
-			if (num == 2)
+			int count = LuaDLL.lua_gettop(L);
+			if (count == 2)
 			{
 				LuaComponent luaComponent = (LuaComponent)ToLua.CheckObject(L, 1, typeof(LuaComponent));
 				string name = ToLua.CheckString(L, 2);
@@ -181,7 +181,7 @@ public class LuaComponentWrap
 				ToLua.Push(L, table);
 				result = 1;
 			}
-			else if (num == 3)
+			else if (count == 3)
 			{
 				LuaComponent luaComponent = (LuaComponent)ToLua.CheckObject(L, 1, typeof(LuaComponent));
 				string name = ToLua.CheckString(L, 2);

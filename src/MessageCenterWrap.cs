@@ -40,9 +40,9 @@ public class MessageCenterWrap
 	// The params object[] argument: every stack slot from first on.
 	private static object[] ToParamsObject(IntPtr L, int first)
 	{
-		int num = LuaDLL.lua_gettop(L);
-		object[] args = new object[Math.Max(0, num - first + 1)];
-		for (int i = first; i <= num; i++)
+		int count = LuaDLL.lua_gettop(L);
+		object[] args = new object[Math.Max(0, count - first + 1)];
+		for (int i = first; i <= count; i++)
 		{
 			args[i - first] = ToLua.ToVarObject(L, i);
 		}

@@ -35,8 +35,8 @@ public class SocketClientWrap
 		int result;
 		try
 		{
-			int num = LuaDLL.lua_gettop(L);
-			if (num == 0)
+			int count = LuaDLL.lua_gettop(L);
+			if (count == 0)
 			{
 				SocketClient obj = new SocketClient();
 				ToLua.PushObject(L, obj);
@@ -119,15 +119,15 @@ public class SocketClientWrap
 		{
 			// client:WriteMessage(bytes) sends them all; client:WriteMessage(bytes, length) the first
 			// length bytes.
-			int num = LuaDLL.lua_gettop(L);
-			if (num == 2)
+			int count = LuaDLL.lua_gettop(L);
+			if (count == 2)
 			{
 				SocketClient socketClient = (SocketClient)ToLua.CheckObject(L, 1, typeof(SocketClient));
 				byte[] message = ToLua.CheckByteBuffer(L, 2);
 				socketClient.WriteMessage(message);
 				result = 0;
 			}
-			else if (num == 3)
+			else if (count == 3)
 			{
 				SocketClient socketClient = (SocketClient)ToLua.CheckObject(L, 1, typeof(SocketClient));
 				byte[] message = ToLua.CheckByteBuffer(L, 2);

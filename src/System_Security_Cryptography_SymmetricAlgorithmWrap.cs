@@ -75,10 +75,10 @@ public class System_Security_Cryptography_SymmetricAlgorithmWrap
 			// Overloads are chosen by argument count, then by argument types. Only 1 (instance) or
 			// 3 (instance, key, IV) is accepted; any other count or type mix raises the "invalid
 			// arguments" Lua error.
-			int num = LuaDLL.lua_gettop(L);
+			int count = LuaDLL.lua_gettop(L);
 			// CheckTypes runs before any value is read, so the unchecked ToObject below cannot
 			// receive a wrong type in this branch.
-			if (num == 1 && TypeChecker.CheckTypes(L, 1, typeof(System.Security.Cryptography.SymmetricAlgorithm)))
+			if (count == 1 && TypeChecker.CheckTypes(L, 1, typeof(System.Security.Cryptography.SymmetricAlgorithm)))
 			{
 				SymmetricAlgorithm symmetricAlgorithm = (SymmetricAlgorithm)ToLua.ToObject(L, 1);
 				// With no explicit arguments, the decryptor uses the instance's current Key and
@@ -87,7 +87,7 @@ public class System_Security_Cryptography_SymmetricAlgorithmWrap
 				ToLua.PushObject(L, o);
 				result = 1;
 			}
-			else if (num == 3 && TypeChecker.CheckTypes(L, 1, typeof(System.Security.Cryptography.SymmetricAlgorithm), typeof(byte[]), typeof(byte[])))
+			else if (count == 3 && TypeChecker.CheckTypes(L, 1, typeof(System.Security.Cryptography.SymmetricAlgorithm), typeof(byte[]), typeof(byte[])))
 			{
 				SymmetricAlgorithm symmetricAlgorithm2 = (SymmetricAlgorithm)ToLua.ToObject(L, 1);
 				// Key and IV come from Lua as byte buffers. Their lengths must suit KeySize and
@@ -116,16 +116,16 @@ public class System_Security_Cryptography_SymmetricAlgorithmWrap
 		int result;
 		try
 		{
-			int num = LuaDLL.lua_gettop(L);
+			int count = LuaDLL.lua_gettop(L);
 			// Same dispatch as CreateDecryptor. Keep both in step when changing overloads.
-			if (num == 1 && TypeChecker.CheckTypes(L, 1, typeof(System.Security.Cryptography.SymmetricAlgorithm)))
+			if (count == 1 && TypeChecker.CheckTypes(L, 1, typeof(System.Security.Cryptography.SymmetricAlgorithm)))
 			{
 				SymmetricAlgorithm symmetricAlgorithm = (SymmetricAlgorithm)ToLua.ToObject(L, 1);
 				System.Security.Cryptography.ICryptoTransform o = symmetricAlgorithm.CreateEncryptor();
 				ToLua.PushObject(L, o);
 				result = 1;
 			}
-			else if (num == 3 && TypeChecker.CheckTypes(L, 1, typeof(System.Security.Cryptography.SymmetricAlgorithm), typeof(byte[]), typeof(byte[])))
+			else if (count == 3 && TypeChecker.CheckTypes(L, 1, typeof(System.Security.Cryptography.SymmetricAlgorithm), typeof(byte[]), typeof(byte[])))
 			{
 				SymmetricAlgorithm symmetricAlgorithm2 = (SymmetricAlgorithm)ToLua.ToObject(L, 1);
 				byte[] array = ToLua.CheckByteBuffer(L, 2);
@@ -216,14 +216,14 @@ public class System_Security_Cryptography_SymmetricAlgorithmWrap
 			// With no arguments the library's default symmetric algorithm is created; with one
 			// string argument the algorithm is looked up by name. An unrecognised name can yield
 			// null from the library.
-			int num = LuaDLL.lua_gettop(L);
-			if (num == 0)
+			int count = LuaDLL.lua_gettop(L);
+			if (count == 0)
 			{
 				SymmetricAlgorithm symmetricAlgorithm = SymmetricAlgorithm.Create();
 				ToLua.PushObject(L, symmetricAlgorithm);
 				result = 1;
 			}
-			else if (num == 1 && TypeChecker.CheckTypes(L, 1, typeof(string)))
+			else if (count == 1 && TypeChecker.CheckTypes(L, 1, typeof(string)))
 			{
 				string algName = ToLua.ToString(L, 1);
 				SymmetricAlgorithm symmetricAlgorithm2 = SymmetricAlgorithm.Create(algName);

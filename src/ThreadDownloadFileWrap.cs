@@ -34,8 +34,8 @@ public class ThreadDownloadFileWrap
 		{
 			// New(url, path) or New(url, path, onComplete); onComplete is a Lua function or a
 			// MessageFunc and is called with the ThreadDownloadFile when the download ends.
-			int num = LuaDLL.lua_gettop(L);
-			if (num == 2)
+			int count = LuaDLL.lua_gettop(L);
+			if (count == 2)
 			{
 				string url = ToLua.CheckString(L, 1);
 				string path = ToLua.CheckString(L, 2);
@@ -43,7 +43,7 @@ public class ThreadDownloadFileWrap
 				ToLua.PushObject(L, obj);
 				result = 1;
 			}
-			else if (num == 3)
+			else if (count == 3)
 			{
 				string url = ToLua.CheckString(L, 1);
 				string path = ToLua.CheckString(L, 2);
