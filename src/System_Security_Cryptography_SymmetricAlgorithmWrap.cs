@@ -89,13 +89,13 @@ public class System_Security_Cryptography_SymmetricAlgorithmWrap
 			}
 			else if (count == 3 && TypeChecker.CheckTypes(L, 1, typeof(System.Security.Cryptography.SymmetricAlgorithm), typeof(byte[]), typeof(byte[])))
 			{
-				SymmetricAlgorithm symmetricAlgorithm2 = (SymmetricAlgorithm)ToLua.ToObject(L, 1);
+				SymmetricAlgorithm symmetricAlgorithm = (SymmetricAlgorithm)ToLua.ToObject(L, 1);
 				// Key and IV come from Lua as byte buffers. Their lengths must suit KeySize and
 				// BlockSize, or the library throws and the catch reports it as a Lua error.
-				byte[] array = ToLua.CheckByteBuffer(L, 2);
+				byte[] rgbKey = ToLua.CheckByteBuffer(L, 2);
 				byte[] rgbIV = ToLua.CheckByteBuffer(L, 3);
-				System.Security.Cryptography.ICryptoTransform o2 = symmetricAlgorithm2.CreateDecryptor(array, rgbIV);
-				ToLua.PushObject(L, o2);
+				System.Security.Cryptography.ICryptoTransform o = symmetricAlgorithm.CreateDecryptor(rgbKey, rgbIV);
+				ToLua.PushObject(L, o);
 				result = 1;
 			}
 			else
@@ -127,11 +127,11 @@ public class System_Security_Cryptography_SymmetricAlgorithmWrap
 			}
 			else if (count == 3 && TypeChecker.CheckTypes(L, 1, typeof(System.Security.Cryptography.SymmetricAlgorithm), typeof(byte[]), typeof(byte[])))
 			{
-				SymmetricAlgorithm symmetricAlgorithm2 = (SymmetricAlgorithm)ToLua.ToObject(L, 1);
-				byte[] array = ToLua.CheckByteBuffer(L, 2);
+				SymmetricAlgorithm symmetricAlgorithm = (SymmetricAlgorithm)ToLua.ToObject(L, 1);
+				byte[] rgbKey = ToLua.CheckByteBuffer(L, 2);
 				byte[] rgbIV = ToLua.CheckByteBuffer(L, 3);
-				System.Security.Cryptography.ICryptoTransform o2 = symmetricAlgorithm2.CreateEncryptor(array, rgbIV);
-				ToLua.PushObject(L, o2);
+				System.Security.Cryptography.ICryptoTransform o = symmetricAlgorithm.CreateEncryptor(rgbKey, rgbIV);
+				ToLua.PushObject(L, o);
 				result = 1;
 			}
 			else
@@ -226,8 +226,8 @@ public class System_Security_Cryptography_SymmetricAlgorithmWrap
 			else if (count == 1 && TypeChecker.CheckTypes(L, 1, typeof(string)))
 			{
 				string algName = ToLua.ToString(L, 1);
-				SymmetricAlgorithm symmetricAlgorithm2 = SymmetricAlgorithm.Create(algName);
-				ToLua.PushObject(L, symmetricAlgorithm2);
+				SymmetricAlgorithm symmetricAlgorithm = SymmetricAlgorithm.Create(algName);
+				ToLua.PushObject(L, symmetricAlgorithm);
 				result = 1;
 			}
 			else
