@@ -67,14 +67,14 @@ public class FilterHelper
         FilterSt = ".*(" + str + ").*";
         // Outer parentheses are removed, then the text is split on ")|(", so "(a)|(b)" gives a and
         // b.
-        FilterStList = splitByStr(RemoveStratEnd(str, "(", ")"), ")|(");
+        FilterStList = splitByStr(RemoveStartEnd(str, "(", ")"), ")|(");
         SymbolStrList = new List<string>() { "~", "!", "@", "#", "$", "%", "^", "&", "*", "(", ")",
                                                "-", "+", "=", "{", "}", "[", "]", ";", ":", "'", "\"", "|", "\\", "<", ">", ",",
                                                 ".", "?", "/", "。", "，", " ","疯跑英雄"
                                             };
     }
 
-    private string RemoveStratEnd(string s, string removeS, string removeE)
+    private string RemoveStartEnd(string s, string removeS, string removeE)
     {
         string srcs = s;
         if (srcs.StartsWith(removeS))
@@ -89,11 +89,10 @@ public class FilterHelper
     /// </summary>
     public bool IsFilterSymbol(string input)
     {
-        var list = SymbolStrList;
-        foreach (var s in list)
+        foreach (var s in SymbolStrList)
         {
-            string input2 = input.Replace(s, "**");
-            if (!input2.Equals(input))
+            string replaced = input.Replace(s, "**");
+            if (!replaced.Equals(input))
             {
                 return true;
             }
@@ -121,13 +120,12 @@ public class FilterHelper
             return false;
 
         bool filter = false;
-        List<string> list4 = FilterStList;
-        foreach (string s in list4)
+        foreach (string s in FilterStList)
         {
             if (s.Length <= input.Length)
             {
-                string input3 = input.Replace(s, "**");
-                if (input3 != input)
+                string replaced = input.Replace(s, "**");
+                if (replaced != input)
                 {
                     filter = true;
                     if (!isReplace)
@@ -136,7 +134,7 @@ public class FilterHelper
                     }
                     else
                     {
-                        input = input3;
+                        input = replaced;
                     }
                 }
             }
