@@ -44,13 +44,13 @@ public class FpsShow : MonoBehaviour
 
     void OnGUI()
     {
-        GUIStyle bb = new GUIStyle();           
-        bb.normal.background = null;                   
+        GUIStyle style = new GUIStyle();           
+        style.normal.background = null;                   
         //设置背景填充
-        bb.normal.textColor = new Color(1, 0f, 0f);   
+        style.normal.textColor = new Color(1, 0f, 0f);   
         //设置字体颜色            
-        bb.fontSize = 24;  
+        style.fontSize = 24;  
         //修整字体大小
-        GUI.Label(new Rect(Screen.width / 2 - 260, 0, 100, 100), "FPS: " + m_FPS, bb);
+        GUI.Label(new Rect(Screen.width / 2 - 260, 0, 100, 100), "FPS: " + m_FPS, style);
     }
 }
