@@ -44,8 +44,7 @@ public class ManualWrap
             // element type name, e.g. "UnityEngine.Vector3[]" gives "UnityEngine.Vector3".
             string name = LuaDLL.lua_tostring(L, -2); name = name.Remove(name.Length - 2);
             MethodInfo generic = CheckObjectArray.MakeGenericMethod(GetType(name));
-            object r = generic.Invoke(null, new object[]{ L, -1 });
-            return r;
+            return generic.Invoke(null, new object[]{ L, -1 });
         }},
     };
 
@@ -152,26 +151,26 @@ public class ManualWrap
         lua.BeginModule("UnityEngine");
         BeginClass(typeof(Transform), typeof(Component), null); {
             RegFunction("SetActive", (T) => {
-                (Transform_Child as Transform).gameObject.SetActive(Vbool(-1));
+                Transform_Child.gameObject.SetActive(Vbool(-1));
             });
             RegFunction("AddComponent", (T) => {
                 string type = ToLua.ToString(TryCatch.L, -1);
-                Component component = (Transform_Child as Transform).gameObject.GetComponent(type);
+                Component component = Transform_Child.gameObject.GetComponent(type);
                 // The component is reused when present, so repeated calls never add duplicates.
-                if (component == null) { component = (Transform_Child as Transform).gameObject.AddComponent(GetType(type)); }
+                if (component == null) { component = Transform_Child.gameObject.AddComponent(GetType(type)); }
                 Out(component);
             });
             RegFunction("SubGet", (T) =>
             {
-                Out((Transform_Child as Transform).GetComponent(Vstring(-1)));
+                Out(Transform_Child.GetComponent(Vstring(-1)));
             });
             // 隐藏
             RegFunction("Hide", (T) => {
-                (Transform_Child_Param() as Transform).gameObject.SetActive(false);
+                Transform_Child_Param().gameObject.SetActive(false);
             });
             // 显示
             RegFunction("Show", (T) => {
-                (Transform_Child_Param() as Transform).gameObject.SetActive(true);
+                Transform_Child_Param().gameObject.SetActive(true);
             });
 
             RegFunction("SetText", (T) =>
@@ -184,7 +183,7 @@ public class ManualWrap
                 Texture2D tex = Vobject(-1) as Texture2D;
                 // A SpriteRenderer takes the image when present; otherwise the target must have an
                 // Image.
-                SpriteRenderer sr = (Transform_Child as Transform).GetComponent<SpriteRenderer>();
+                SpriteRenderer sr = Transform_Child.GetComponent<SpriteRenderer>();
                 if (tex == null)
                 {
                     string key = ToLua.ToString(TryCatch.L, -1);
@@ -201,7 +200,7 @@ public class ManualWrap
                             }
                             else
                             {
-                                (Transform_Child as Transform).GetComponent<Image>().sprite = loadedAsset as Sprite;
+                                Transform_Child.GetComponent<Image>().sprite = loadedAsset as Sprite;
                             }
                             return;
                         }
@@ -219,7 +218,7 @@ public class ManualWrap
                 }
                 else
                 {
-                    (Transform_Child as Transform).GetComponent<Image>().sprite = Sprite.Create(tex, new Rect(0, 0, tex.width, tex.height), new Vector2(0.5f, 0.5f));
+                    Transform_Child.GetComponent<Image>().sprite = Sprite.Create(tex, new Rect(0, 0, tex.width, tex.height), new Vector2(0.5f, 0.5f));
                 }
             });
 
@@ -313,10 +312,10 @@ public class ManualWrap
             if (v != transform.localScale)
             {
                 transform.localScale = v;
-                ParticleSystem[] partldes = transform.GetComponentsInChildren<ParticleSystem>();
-                for (int i = 0; i < partldes.Length; ++i)
+                ParticleSystem[] particles = transform.GetComponentsInChildren<ParticleSystem>();
+                for (int i = 0; i < particles.Length; ++i)
                 {
-                    partldes[i].transform.localScale = v;
+                    particles[i].transform.localScale = v;
                 }
             }
         });
@@ -341,27 +340,27 @@ public class ManualWrap
         }, null);
         RegVar("onClick", null, (T) =>
         {
-            (Transform_PointerEventListener as PointerEventListener).onClick = Vfunction(-1);
+            Transform_PointerEventListener.onClick = Vfunction(-1);
         });
         RegVar("onDown", null, (T) =>
         {
-            (Transform_PointerEventListener as PointerEventListener).onDown = Vfunction(-1);
+            Transform_PointerEventListener.onDown = Vfunction(-1);
         });
         RegVar("onUp", null, (T) =>
         {
-            (Transform_PointerEventListener as PointerEventListener).onUp = Vfunction(-1);
+            Transform_PointerEventListener.onUp = Vfunction(-1);
         });
         RegVar("onBeginDrag", null, (T) =>
         {
-            (Transform_PointerEventListener as PointerEventListener).onBeginDrag = Vfunction(-1);
+            Transform_PointerEventListener.onBeginDrag = Vfunction(-1);
         });
         RegVar("onDrag", null, (T) =>
         {
-            (Transform_PointerEventListener as PointerEventListener).onDrag = Vfunction(-1);
+            Transform_PointerEventListener.onDrag = Vfunction(-1);
         });
         RegVar("onEndDrag", null, (T) =>
         {
-            (Transform_PointerEventListener as PointerEventListener).onEndDrag = Vfunction(-1);
+            Transform_PointerEventListener.onEndDrag = Vfunction(-1);
         });
         RegVar("onMove", null, (T) =>
         {
@@ -370,12 +369,12 @@ public class ManualWrap
             // other value is set as the callback.
             if (types == LuaTypes.LUA_TBOOLEAN)
             {
-                if (Vbool(-1)) { (Transform_PointerEventListener as PointerEventListener).onMove = null; }
+                if (Vbool(-1)) { Transform_PointerEventListener.onMove = null; }
                 else { UnityEngine.Object.Destroy(Self<Transform>().GetComponent<OnMoveFunc>()); }
             }
             else
             {
-                (Transform_PointerEventListener as PointerEventListener).onMove = Vfunction(-1);
+                Transform_PointerEventListener.onMove = Vfunction(-1);
             }
         });
         RegVar("callback", null, (T) =>
