@@ -40,13 +40,13 @@ public class CsvConfigWrap
 		try
 		{
 			int count = LuaDLL.lua_gettop(L);
-			// The constructor requires exactly two strings, the file name and the whole file text;
+			// The constructor requires exactly two strings, the file name and the bundle name;
 			// any other argument count raises a Lua error.
 			if (count == 2)
 			{
 				string fileName = ToLua.CheckString(L, 1);
-				string fileContent = ToLua.CheckString(L, 2);
-				CsvConfig obj = new CsvConfig(fileName, fileContent);
+				string bundleName = ToLua.CheckString(L, 2);
+				CsvConfig obj = new CsvConfig(fileName, bundleName);
 				ToLua.PushObject(L, obj);
 				result = 1;
 			}
