@@ -43,7 +43,7 @@ public static class LuaBinder
 		// Exposes the MessageFunc delegate factory as a global, so scripts can wrap a function as
 		// that delegate type.
 		L.RegFunction("MessageFunc", MessageFunc);
-		// Everything registered until the matching EndModule on line 155 lands under the
+		// Everything registered until the matching EndModule below lands under the
 		// UnityEngine table, so the script side reaches these types with their C# namespace.
 		L.BeginModule("UnityEngine");
 		UnityEngine_ComponentWrap.Register(L);
@@ -110,7 +110,7 @@ public static class LuaBinder
 		UnityEngine_TextAssetWrap.Register(L);
 		UnityEngine_Collider2DWrap.Register(L);
 		// Nested inside UnityEngine, so these types appear as UnityEngine.UI.* in scripts. The UI
-		// module stays open until line 124.
+		// module stays open until the EndModule that closes UI below.
 		L.BeginModule("UI");
 		UnityEngine_UI_OutlineWrap.Register(L);
 		UnityEngine_UI_TextWrap.Register(L);
@@ -190,7 +190,7 @@ public static class LuaBinder
 		L.EndModule();
 		L.EndModule();
 		L.EndModule();
-		// Closes the global module opened on line 14, which balances the whole nesting.
+		// Closes the global module opened at the top, which balances the whole nesting.
 		L.EndModule();
 		// realtimeSinceStartup is in seconds, so the logged cost is in seconds too. For example, a
 		// start of 1.20 and an end of 1.35 logs 0.15.
