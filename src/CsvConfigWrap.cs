@@ -201,7 +201,7 @@ public class CsvConfigWrap
 			string value = ToLua.CheckString(L, 3);
 			CsvItem[] array = csvConfig.FindItems(key, value);
 			// The array is pushed as a single userdata, not converted into a Lua table.
-			ToLua.Push(L, (Array)array);
+			ToLua.Push(L, array);
 			result = 1;
 		}
 		catch (Exception exception)
@@ -248,7 +248,7 @@ public class CsvConfigWrap
 			obj = ToLua.ToObject(L, 1);
 			CsvConfig csvConfig = (CsvConfig)obj;
 			string[][] datas = csvConfig.datas;
-			ToLua.Push(L, (Array)datas);
+			ToLua.Push(L, datas);
 			result = 1;
 		}
 		catch (Exception exception)

@@ -103,7 +103,7 @@ public class CsvItemWrap
 			float value = csvItem.GetFloat(key);
 			// The float is widened to double, the type Lua numbers use, so it may show extra
 			// digits, e.g. 0.1f reads as 0.100000001490116.
-			LuaDLL.lua_pushnumber(L, (double)value);
+			LuaDLL.lua_pushnumber(L, value);
 			result = 1;
 		}
 		catch (Exception exception)

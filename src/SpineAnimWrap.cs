@@ -157,7 +157,7 @@ public class SpineAnimWrap
 			bool loop = LuaDLL.luaL_checkboolean(L, 3);
 			// The animation's duration in seconds.
 			float duration = spineAnim.SetAnim(name, loop);
-			LuaDLL.lua_pushnumber(L, (double)duration);
+			LuaDLL.lua_pushnumber(L, duration);
 			result = 1;
 		}
 		catch (Exception exception)

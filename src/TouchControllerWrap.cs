@@ -127,7 +127,7 @@ public class TouchControllerWrap
 		int result;
 		try
 		{
-			LuaDLL.lua_pushnumber(L, (double)TouchController.autoDropTime);
+			LuaDLL.lua_pushnumber(L, TouchController.autoDropTime);
 			result = 1;
 		}
 		catch (Exception exception)
