@@ -13,7 +13,7 @@ public class AppInfoWrap
 	public static void Register(LuaState L)
 	{
 		L.BeginClass(typeof(AppInfo), typeof(object));
-		L.RegVar("language", new LuaCSFunction(AppInfoWrap.get_language), new LuaCSFunction(AppInfoWrap.set_language));
+		L.RegVar("language", get_language, set_language);
 		L.EndClass();
 	}
 

@@ -13,14 +13,14 @@ public class ByteBufferWrap
 	public static void Register(LuaState L)
 	{
 		L.BeginClass(typeof(ByteBuffer), typeof(object));
-		L.RegFunction("BeginWrite", new LuaCSFunction(ByteBufferWrap.BeginWrite));
-		L.RegFunction("EndWrite", new LuaCSFunction(ByteBufferWrap.EndWrite));
-		L.RegFunction("WriteInt", new LuaCSFunction(ByteBufferWrap.WriteInt));
-		L.RegFunction("WriteBuffer", new LuaCSFunction(ByteBufferWrap.WriteBuffer));
-		L.RegFunction("GetBuffer", new LuaCSFunction(ByteBufferWrap.GetBuffer));
-		L.RegFunction("GetLength", new LuaCSFunction(ByteBufferWrap.GetLength));
-		L.RegFunction("New", new LuaCSFunction(ByteBufferWrap._CreateByteBuffer));
-		L.RegFunction("__tostring", new LuaCSFunction(ToLua.op_ToString));
+		L.RegFunction("BeginWrite", BeginWrite);
+		L.RegFunction("EndWrite", EndWrite);
+		L.RegFunction("WriteInt", WriteInt);
+		L.RegFunction("WriteBuffer", WriteBuffer);
+		L.RegFunction("GetBuffer", GetBuffer);
+		L.RegFunction("GetLength", GetLength);
+		L.RegFunction("New", _CreateByteBuffer);
+		L.RegFunction("__tostring", ToLua.op_ToString);
 		L.EndClass();
 	}
 

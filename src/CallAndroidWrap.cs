@@ -19,15 +19,15 @@ public class CallAndroidWrap
 	public static void Register(LuaState L)
 	{
 		L.BeginClass(typeof(CallAndroid), typeof(object));
-		L.RegFunction("GetAndroidJavaObject", new LuaCSFunction(CallAndroidWrap.GetAndroidJavaObject));
-		L.RegFunction("Iapppay", new LuaCSFunction(CallAndroidWrap.Iapppay));
-		L.RegFunction("Charge", new LuaCSFunction(CallAndroidWrap.Charge));
-		L.RegFunction("ShowAD", new LuaCSFunction(CallAndroidWrap.ShowAD));
-		L.RegFunction("doExit", new LuaCSFunction(CallAndroidWrap.doExit));
-		L.RegFunction("doBeforeExit", new LuaCSFunction(CallAndroidWrap.doBeforeExit));
-		L.RegFunction("GetMetaData", new LuaCSFunction(CallAndroidWrap.GetMetaData));
-		L.RegFunction("New", new LuaCSFunction(CallAndroidWrap._CreateCallAndroid));
-		L.RegFunction("__tostring", new LuaCSFunction(ToLua.op_ToString));
+		L.RegFunction("GetAndroidJavaObject", GetAndroidJavaObject);
+		L.RegFunction("Iapppay", Iapppay);
+		L.RegFunction("Charge", Charge);
+		L.RegFunction("ShowAD", ShowAD);
+		L.RegFunction("doExit", doExit);
+		L.RegFunction("doBeforeExit", doBeforeExit);
+		L.RegFunction("GetMetaData", GetMetaData);
+		L.RegFunction("New", _CreateCallAndroid);
+		L.RegFunction("__tostring", ToLua.op_ToString);
 		L.EndClass();
 	}
 

@@ -14,22 +14,22 @@ public class CsvConfigWrap
 	public static void Register(LuaState L)
 	{
 		L.BeginClass(typeof(CsvConfig), typeof(object));
-		L.RegFunction("GetItem", new LuaCSFunction(CsvConfigWrap.GetItem));
+		L.RegFunction("GetItem", GetItem);
 		// ".geti" is the hook ToLua uses for integer indexing, so config[i] in Lua runs the same
 		// code as get_Item.
-		L.RegFunction(".geti", new LuaCSFunction(CsvConfigWrap.get_Item));
-		L.RegFunction("get_Item", new LuaCSFunction(CsvConfigWrap.get_Item));
-		L.RegFunction("KeyToIndex", new LuaCSFunction(CsvConfigWrap.KeyToIndex));
-		L.RegFunction("FindItem", new LuaCSFunction(CsvConfigWrap.FindItem));
-		L.RegFunction("FindItems", new LuaCSFunction(CsvConfigWrap.FindItems));
-		L.RegFunction("FindItem2keys", new LuaCSFunction(CsvConfigWrap.FindItem2keys));
-		L.RegFunction("New", new LuaCSFunction(CsvConfigWrap._CreateCsvConfig));
+		L.RegFunction(".geti", get_Item);
+		L.RegFunction("get_Item", get_Item);
+		L.RegFunction("KeyToIndex", KeyToIndex);
+		L.RegFunction("FindItem", FindItem);
+		L.RegFunction("FindItems", FindItems);
+		L.RegFunction("FindItem2keys", FindItem2keys);
+		L.RegFunction("New", _CreateCsvConfig);
 		// "this" is a read-only property; reading it returns an object bound to _get_this, so
 		// config.this[i] also reaches the indexer.
-		L.RegVar("this", new LuaCSFunction(CsvConfigWrap._this), null);
-		L.RegFunction("__tostring", new LuaCSFunction(ToLua.op_ToString));
-		L.RegVar("datas", new LuaCSFunction(CsvConfigWrap.get_datas), new LuaCSFunction(CsvConfigWrap.set_datas));
-		L.RegVar("Count", new LuaCSFunction(CsvConfigWrap.get_Count), null);
+		L.RegVar("this", _this, null);
+		L.RegFunction("__tostring", ToLua.op_ToString);
+		L.RegVar("datas", get_datas, set_datas);
+		L.RegVar("Count", get_Count, null);
 		L.EndClass();
 	}
 
@@ -92,7 +92,7 @@ public class CsvConfigWrap
 			// Copies the CsvConfig instance to the top of the stack so tolua_bindthis can pair it
 			// with the indexer callback.
 			LuaDLL.lua_pushvalue(L, 1);
-			LuaDLL.tolua_bindthis(L, new LuaCSFunction(CsvConfigWrap._get_this), null);
+			LuaDLL.tolua_bindthis(L, _get_this, null);
 			result = 1;
 		}
 		catch (Exception exception)

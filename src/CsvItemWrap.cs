@@ -15,11 +15,11 @@ public class CsvItemWrap
 	public static void Register(LuaState L)
 	{
 		L.BeginClass(typeof(CsvItem), typeof(Dictionary<string, object>));
-		L.RegFunction("GetString", new LuaCSFunction(CsvItemWrap.GetString));
-		L.RegFunction("GetInt", new LuaCSFunction(CsvItemWrap.GetInt));
-		L.RegFunction("GetFloat", new LuaCSFunction(CsvItemWrap.GetFloat));
-		L.RegFunction("New", new LuaCSFunction(CsvItemWrap._CreateCsvItem));
-		L.RegFunction("__tostring", new LuaCSFunction(ToLua.op_ToString));
+		L.RegFunction("GetString", GetString);
+		L.RegFunction("GetInt", GetInt);
+		L.RegFunction("GetFloat", GetFloat);
+		L.RegFunction("New", _CreateCsvItem);
+		L.RegFunction("__tostring", ToLua.op_ToString);
 		L.EndClass();
 	}
 

@@ -13,8 +13,8 @@ public class LuaComponentWithLateUpdateWrap
 	public static void Register(LuaState L)
 	{
 		L.BeginClass(typeof(LuaComponentWithLateUpdate), typeof(LuaComponent));
-		L.RegFunction("__eq", new LuaCSFunction(LuaComponentWithLateUpdateWrap.op_Equality));
-		L.RegFunction("__tostring", new LuaCSFunction(ToLua.op_ToString));
+		L.RegFunction("__eq", op_Equality);
+		L.RegFunction("__tostring", ToLua.op_ToString);
 		L.EndClass();
 	}
 

@@ -15,16 +15,16 @@ public class LuaComponentWrap
 	public static void Register(LuaState L)
 	{
 		L.BeginClass(typeof(LuaComponent), typeof(MonoBehaviour));
-		L.RegFunction("Bind", new LuaCSFunction(LuaComponentWrap.Bind));
-		L.RegFunction("Init", new LuaCSFunction(LuaComponentWrap.Init));
-		L.RegFunction("SubGet", new LuaCSFunction(LuaComponentWrap.SubGet));
-		L.RegFunction("GetChild", new LuaCSFunction(LuaComponentWrap.GetChild));
-		L.RegFunction("GetChildRecursive", new LuaCSFunction(LuaComponentWrap.GetChildRecursive));
-		L.RegFunction("Call", new LuaCSFunction(LuaComponentWrap.Call));
-		L.RegFunction("__eq", new LuaCSFunction(LuaComponentWrap.op_Equality));
-		L.RegFunction("__tostring", new LuaCSFunction(ToLua.op_ToString));
-		L.RegVar("inst", new LuaCSFunction(LuaComponentWrap.get_inst), new LuaCSFunction(LuaComponentWrap.set_inst));
-		L.RegVar("moduleName", new LuaCSFunction(LuaComponentWrap.get_moduleName), new LuaCSFunction(LuaComponentWrap.set_moduleName));
+		L.RegFunction("Bind", Bind);
+		L.RegFunction("Init", Init);
+		L.RegFunction("SubGet", SubGet);
+		L.RegFunction("GetChild", GetChild);
+		L.RegFunction("GetChildRecursive", GetChildRecursive);
+		L.RegFunction("Call", Call);
+		L.RegFunction("__eq", op_Equality);
+		L.RegFunction("__tostring", ToLua.op_ToString);
+		L.RegVar("inst", get_inst, set_inst);
+		L.RegVar("moduleName", get_moduleName, set_moduleName);
 		L.EndClass();
 	}
 

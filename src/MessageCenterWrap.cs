@@ -14,10 +14,10 @@ public class MessageCenterWrap
 	public static void Register(LuaState L)
 	{
 		L.BeginClass(typeof(MessageCenter), typeof(object));
-		L.RegFunction("Register", new LuaCSFunction(MessageCenterWrap.Register));
-		L.RegFunction("Post", new LuaCSFunction(MessageCenterWrap.Post));
-		L.RegFunction("Call", new LuaCSFunction(MessageCenterWrap.Call));
-		L.RegFunction("DealMessage", new LuaCSFunction(MessageCenterWrap.DealMessage));
+		L.RegFunction("Register", Register);
+		L.RegFunction("Post", Post);
+		L.RegFunction("Call", Call);
+		L.RegFunction("DealMessage", DealMessage);
 		L.EndClass();
 	}
 

@@ -14,18 +14,18 @@ public class SocketClientWrap
 	public static void Register(LuaState L)
 	{
 		L.BeginClass(typeof(SocketClient), typeof(object));
-		L.RegFunction("Linsten", new LuaCSFunction(SocketClientWrap.Linsten));
-		L.RegFunction("Connect", new LuaCSFunction(SocketClientWrap.Connect));
-		L.RegFunction("ReConnect", new LuaCSFunction(SocketClientWrap.ReConnect));
-		L.RegFunction("WriteMessage", new LuaCSFunction(SocketClientWrap.WriteMessage));
-		L.RegFunction("Close", new LuaCSFunction(SocketClientWrap.Close));
-		L.RegFunction("Send", new LuaCSFunction(SocketClientWrap.Send));
-		L.RegFunction("SendBuffer", new LuaCSFunction(SocketClientWrap.SendBuffer));
-		L.RegFunction("IsConnected", new LuaCSFunction(SocketClientWrap.IsConnected));
-		L.RegFunction("New", new LuaCSFunction(SocketClientWrap._CreateSocketClient));
-		L.RegFunction("__tostring", new LuaCSFunction(ToLua.op_ToString));
-		L.RegVar("iSocketAddress", new LuaCSFunction(SocketClientWrap.get_iSocketAddress), new LuaCSFunction(SocketClientWrap.set_iSocketAddress));
-		L.RegVar("iSocketPort", new LuaCSFunction(SocketClientWrap.get_iSocketPort), new LuaCSFunction(SocketClientWrap.set_iSocketPort));
+		L.RegFunction("Linsten", Linsten);
+		L.RegFunction("Connect", Connect);
+		L.RegFunction("ReConnect", ReConnect);
+		L.RegFunction("WriteMessage", WriteMessage);
+		L.RegFunction("Close", Close);
+		L.RegFunction("Send", Send);
+		L.RegFunction("SendBuffer", SendBuffer);
+		L.RegFunction("IsConnected", IsConnected);
+		L.RegFunction("New", _CreateSocketClient);
+		L.RegFunction("__tostring", ToLua.op_ToString);
+		L.RegVar("iSocketAddress", get_iSocketAddress, set_iSocketAddress);
+		L.RegVar("iSocketPort", get_iSocketPort, set_iSocketPort);
 		L.EndClass();
 	}
 

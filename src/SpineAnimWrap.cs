@@ -15,16 +15,16 @@ public class SpineAnimWrap
 	public static void Register(LuaState L)
 	{
 		L.BeginClass(typeof(SpineAnim), typeof(MonoBehaviour));
-		L.RegFunction("SetSkin", new LuaCSFunction(SpineAnimWrap.SetSkin));
-		L.RegFunction("SetSlot", new LuaCSFunction(SpineAnimWrap.SetSlot));
-		L.RegFunction("SetFlipX", new LuaCSFunction(SpineAnimWrap.SetFlipX));
-		L.RegFunction("SetColor", new LuaCSFunction(SpineAnimWrap.SetColor));
-		L.RegFunction("SetOpacity", new LuaCSFunction(SpineAnimWrap.SetOpacity));
-		L.RegFunction("SetAnimSpeed", new LuaCSFunction(SpineAnimWrap.SetAnimSpeed));
-		L.RegFunction("SetAnim", new LuaCSFunction(SpineAnimWrap.SetAnim));
-		L.RegFunction("AddAnim", new LuaCSFunction(SpineAnimWrap.AddAnim));
-		L.RegFunction("__eq", new LuaCSFunction(SpineAnimWrap.op_Equality));
-		L.RegFunction("__tostring", new LuaCSFunction(ToLua.op_ToString));
+		L.RegFunction("SetSkin", SetSkin);
+		L.RegFunction("SetSlot", SetSlot);
+		L.RegFunction("SetFlipX", SetFlipX);
+		L.RegFunction("SetColor", SetColor);
+		L.RegFunction("SetOpacity", SetOpacity);
+		L.RegFunction("SetAnimSpeed", SetAnimSpeed);
+		L.RegFunction("SetAnim", SetAnim);
+		L.RegFunction("AddAnim", AddAnim);
+		L.RegFunction("__eq", op_Equality);
+		L.RegFunction("__tostring", ToLua.op_ToString);
 		L.EndClass();
 	}
 

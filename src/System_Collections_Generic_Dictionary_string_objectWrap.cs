@@ -15,10 +15,10 @@ public class System_Collections_Generic_Dictionary_string_objectWrap
 	public static void Register(LuaState L)
 	{
 		L.BeginClass(typeof(Dictionary<string, object>), typeof(object), "Dictionary_string_object");
-		L.RegFunction("get_Item", new LuaCSFunction(System_Collections_Generic_Dictionary_string_objectWrap.get_Item));
-		L.RegFunction("set_Item", new LuaCSFunction(System_Collections_Generic_Dictionary_string_objectWrap.set_Item));
-		L.RegFunction("ContainsKey", new LuaCSFunction(System_Collections_Generic_Dictionary_string_objectWrap.ContainsKey));
-		L.RegVar("Count", new LuaCSFunction(System_Collections_Generic_Dictionary_string_objectWrap.get_Count), null);
+		L.RegFunction("get_Item", get_Item);
+		L.RegFunction("set_Item", set_Item);
+		L.RegFunction("ContainsKey", ContainsKey);
+		L.RegVar("Count", get_Count, null);
 		L.EndClass();
 	}
 

@@ -15,10 +15,10 @@ public class System_Collections_Generic_List_UnityEngine_ObjectWrap
 	public static void Register(LuaState L)
 	{
 		L.BeginClass(typeof(List<UnityEngine.Object>), typeof(object), "List_UnityEngine_Object");
-		L.RegFunction("get_Item", new LuaCSFunction(System_Collections_Generic_List_UnityEngine_ObjectWrap.get_Item));
+		L.RegFunction("get_Item", get_Item);
 		// ".geti" answers integer indexing, so list[i] in Lua runs the same code as get_Item.
-		L.RegFunction(".geti", new LuaCSFunction(System_Collections_Generic_List_UnityEngine_ObjectWrap.get_Item));
-		L.RegVar("Count", new LuaCSFunction(System_Collections_Generic_List_UnityEngine_ObjectWrap.get_Count), null);
+		L.RegFunction(".geti", get_Item);
+		L.RegVar("Count", get_Count, null);
 		L.EndClass();
 	}
 

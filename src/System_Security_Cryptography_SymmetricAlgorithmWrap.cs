@@ -17,25 +17,25 @@ public class System_Security_Cryptography_SymmetricAlgorithmWrap
 		// The base type is registered as object, so Lua sees no wrapped base class between this
 		// type and object.
 		L.BeginClass(typeof(System.Security.Cryptography.SymmetricAlgorithm), typeof(object), null);
-		L.RegFunction("Clear", new LuaCSFunction(System_Security_Cryptography_SymmetricAlgorithmWrap.Clear));
-		L.RegFunction("CreateDecryptor", new LuaCSFunction(System_Security_Cryptography_SymmetricAlgorithmWrap.CreateDecryptor));
-		L.RegFunction("CreateEncryptor", new LuaCSFunction(System_Security_Cryptography_SymmetricAlgorithmWrap.CreateEncryptor));
-		L.RegFunction("GenerateIV", new LuaCSFunction(System_Security_Cryptography_SymmetricAlgorithmWrap.GenerateIV));
-		L.RegFunction("GenerateKey", new LuaCSFunction(System_Security_Cryptography_SymmetricAlgorithmWrap.GenerateKey));
-		L.RegFunction("ValidKeySize", new LuaCSFunction(System_Security_Cryptography_SymmetricAlgorithmWrap.ValidKeySize));
-		L.RegFunction("Create", new LuaCSFunction(System_Security_Cryptography_SymmetricAlgorithmWrap.Create));
-		L.RegFunction("__tostring", new LuaCSFunction(ToLua.op_ToString));
-		L.RegVar("BlockSize", new LuaCSFunction(System_Security_Cryptography_SymmetricAlgorithmWrap.get_BlockSize), new LuaCSFunction(System_Security_Cryptography_SymmetricAlgorithmWrap.set_BlockSize));
-		L.RegVar("FeedbackSize", new LuaCSFunction(System_Security_Cryptography_SymmetricAlgorithmWrap.get_FeedbackSize), new LuaCSFunction(System_Security_Cryptography_SymmetricAlgorithmWrap.set_FeedbackSize));
-		L.RegVar("IV", new LuaCSFunction(System_Security_Cryptography_SymmetricAlgorithmWrap.get_IV), new LuaCSFunction(System_Security_Cryptography_SymmetricAlgorithmWrap.set_IV));
-		L.RegVar("Key", new LuaCSFunction(System_Security_Cryptography_SymmetricAlgorithmWrap.get_Key), new LuaCSFunction(System_Security_Cryptography_SymmetricAlgorithmWrap.set_Key));
-		L.RegVar("KeySize", new LuaCSFunction(System_Security_Cryptography_SymmetricAlgorithmWrap.get_KeySize), new LuaCSFunction(System_Security_Cryptography_SymmetricAlgorithmWrap.set_KeySize));
+		L.RegFunction("Clear", Clear);
+		L.RegFunction("CreateDecryptor", CreateDecryptor);
+		L.RegFunction("CreateEncryptor", CreateEncryptor);
+		L.RegFunction("GenerateIV", GenerateIV);
+		L.RegFunction("GenerateKey", GenerateKey);
+		L.RegFunction("ValidKeySize", ValidKeySize);
+		L.RegFunction("Create", Create);
+		L.RegFunction("__tostring", ToLua.op_ToString);
+		L.RegVar("BlockSize", get_BlockSize, set_BlockSize);
+		L.RegVar("FeedbackSize", get_FeedbackSize, set_FeedbackSize);
+		L.RegVar("IV", get_IV, set_IV);
+		L.RegVar("Key", get_Key, set_Key);
+		L.RegVar("KeySize", get_KeySize, set_KeySize);
 		// A null setter makes LegalBlockSizes read-only from Lua; assigning to it raises a Lua
 		// error instead of reaching C#.
-		L.RegVar("LegalBlockSizes", new LuaCSFunction(System_Security_Cryptography_SymmetricAlgorithmWrap.get_LegalBlockSizes), null);
-		L.RegVar("LegalKeySizes", new LuaCSFunction(System_Security_Cryptography_SymmetricAlgorithmWrap.get_LegalKeySizes), null);
-		L.RegVar("Mode", new LuaCSFunction(System_Security_Cryptography_SymmetricAlgorithmWrap.get_Mode), new LuaCSFunction(System_Security_Cryptography_SymmetricAlgorithmWrap.set_Mode));
-		L.RegVar("Padding", new LuaCSFunction(System_Security_Cryptography_SymmetricAlgorithmWrap.get_Padding), new LuaCSFunction(System_Security_Cryptography_SymmetricAlgorithmWrap.set_Padding));
+		L.RegVar("LegalBlockSizes", get_LegalBlockSizes, null);
+		L.RegVar("LegalKeySizes", get_LegalKeySizes, null);
+		L.RegVar("Mode", get_Mode, set_Mode);
+		L.RegVar("Padding", get_Padding, set_Padding);
 		L.EndClass();
 	}
 

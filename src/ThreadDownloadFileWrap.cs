@@ -14,15 +14,15 @@ public class ThreadDownloadFileWrap
 	public static void Register(LuaState L)
 	{
 		L.BeginClass(typeof(ThreadDownloadFile), typeof(object));
-		L.RegFunction("New", new LuaCSFunction(ThreadDownloadFileWrap._CreateThreadDownloadFile));
-		L.RegFunction("__tostring", new LuaCSFunction(ToLua.op_ToString));
-		L.RegVar("isComplete", new LuaCSFunction(ThreadDownloadFileWrap.get_isComplete), new LuaCSFunction(ThreadDownloadFileWrap.set_isComplete));
-		L.RegVar("progress", new LuaCSFunction(ThreadDownloadFileWrap.get_progress), new LuaCSFunction(ThreadDownloadFileWrap.set_progress));
-		L.RegVar("fileSize", new LuaCSFunction(ThreadDownloadFileWrap.get_fileSize), new LuaCSFunction(ThreadDownloadFileWrap.set_fileSize));
-		L.RegVar("bytesReceived", new LuaCSFunction(ThreadDownloadFileWrap.get_bytesReceived), new LuaCSFunction(ThreadDownloadFileWrap.set_bytesReceived));
-		L.RegVar("error", new LuaCSFunction(ThreadDownloadFileWrap.get_error), new LuaCSFunction(ThreadDownloadFileWrap.set_error));
-		L.RegVar("url", new LuaCSFunction(ThreadDownloadFileWrap.get_url), new LuaCSFunction(ThreadDownloadFileWrap.set_url));
-		L.RegVar("path", new LuaCSFunction(ThreadDownloadFileWrap.get_path), new LuaCSFunction(ThreadDownloadFileWrap.set_path));
+		L.RegFunction("New", _CreateThreadDownloadFile);
+		L.RegFunction("__tostring", ToLua.op_ToString);
+		L.RegVar("isComplete", get_isComplete, set_isComplete);
+		L.RegVar("progress", get_progress, set_progress);
+		L.RegVar("fileSize", get_fileSize, set_fileSize);
+		L.RegVar("bytesReceived", get_bytesReceived, set_bytesReceived);
+		L.RegVar("error", get_error, set_error);
+		L.RegVar("url", get_url, set_url);
+		L.RegVar("path", get_path, set_path);
 		L.EndClass();
 	}
 

@@ -16,13 +16,13 @@ public class TouchControllerWrap
 	public static void Register(LuaState L)
 	{
 		L.BeginClass(typeof(TouchController), typeof(MonoBehaviour));
-		L.RegFunction("OnPointerDown", new LuaCSFunction(TouchControllerWrap.OnPointerDown));
-		L.RegFunction("OnDrag", new LuaCSFunction(TouchControllerWrap.OnDrag));
-		L.RegFunction("OnPointerUp", new LuaCSFunction(TouchControllerWrap.OnPointerUp));
-		L.RegFunction("CancelPointer", new LuaCSFunction(TouchControllerWrap.CancelPointer));
-		L.RegFunction("__eq", new LuaCSFunction(TouchControllerWrap.op_Equality));
-		L.RegFunction("__tostring", new LuaCSFunction(ToLua.op_ToString));
-		L.RegVar("autoDropTime", new LuaCSFunction(TouchControllerWrap.get_autoDropTime), new LuaCSFunction(TouchControllerWrap.set_autoDropTime));
+		L.RegFunction("OnPointerDown", OnPointerDown);
+		L.RegFunction("OnDrag", OnDrag);
+		L.RegFunction("OnPointerUp", OnPointerUp);
+		L.RegFunction("CancelPointer", CancelPointer);
+		L.RegFunction("__eq", op_Equality);
+		L.RegFunction("__tostring", ToLua.op_ToString);
+		L.RegVar("autoDropTime", get_autoDropTime, set_autoDropTime);
 		L.EndClass();
 	}
 

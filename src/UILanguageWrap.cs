@@ -15,12 +15,12 @@ public class UILanguageWrap
 	public static void Register(LuaState L)
 	{
 		L.BeginClass(typeof(UILanguage), typeof(MonoBehaviour));
-		L.RegFunction("SetLanguageType", new LuaCSFunction(UILanguageWrap.SetLanguageType));
-		L.RegFunction("GetText", new LuaCSFunction(UILanguageWrap.GetText));
-		L.RegFunction("Reset", new LuaCSFunction(UILanguageWrap.Reset));
-		L.RegFunction("__eq", new LuaCSFunction(UILanguageWrap.op_Equality));
-		L.RegFunction("__tostring", new LuaCSFunction(ToLua.op_ToString));
-		L.RegVar("id", new LuaCSFunction(UILanguageWrap.get_id), new LuaCSFunction(UILanguageWrap.set_id));
+		L.RegFunction("SetLanguageType", SetLanguageType);
+		L.RegFunction("GetText", GetText);
+		L.RegFunction("Reset", Reset);
+		L.RegFunction("__eq", op_Equality);
+		L.RegFunction("__tostring", ToLua.op_ToString);
+		L.RegVar("id", get_id, set_id);
 		L.EndClass();
 	}
 

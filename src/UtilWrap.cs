@@ -14,15 +14,15 @@ public class UtilWrap
 	public static void Register(LuaState L)
 	{
 		L.BeginClass(typeof(Util), typeof(object));
-		L.RegFunction("Init", new LuaCSFunction(UtilWrap.Init));
-		L.RegFunction("Log", new LuaCSFunction(UtilWrap.Log));
-		L.RegFunction("LogError", new LuaCSFunction(UtilWrap.LogError));
-		L.RegFunction("BundlesPath", new LuaCSFunction(UtilWrap.BundlesPath));
-		L.RegFunction("HasFile", new LuaCSFunction(UtilWrap.HasFile));
-		L.RegFunction("RenameFile", new LuaCSFunction(UtilWrap.RenameFile));
-		L.RegFunction("CreateDirectory", new LuaCSFunction(UtilWrap.CreateDirectory));
-		L.RegFunction("ScreenToUIPoint", new LuaCSFunction(UtilWrap.ScreenToUIPoint));
-		L.RegVar("localBundlesPath", new LuaCSFunction(UtilWrap.get_localBundlesPath), new LuaCSFunction(UtilWrap.set_localBundlesPath));
+		L.RegFunction("Init", Init);
+		L.RegFunction("Log", Log);
+		L.RegFunction("LogError", LogError);
+		L.RegFunction("BundlesPath", BundlesPath);
+		L.RegFunction("HasFile", HasFile);
+		L.RegFunction("RenameFile", RenameFile);
+		L.RegFunction("CreateDirectory", CreateDirectory);
+		L.RegFunction("ScreenToUIPoint", ScreenToUIPoint);
+		L.RegVar("localBundlesPath", get_localBundlesPath, set_localBundlesPath);
 		L.EndClass();
 	}
 

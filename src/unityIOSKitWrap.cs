@@ -11,14 +11,14 @@ public class unityIOSKitWrap
 	public static void Register(LuaState L)
     {
         L.BeginClass(typeof(unityIOSKit), typeof(System.Object));
-        L.RegFunction("Start", new LuaCSFunction(unityIOSKitWrap.Start));
-        L.RegFunction("Init", new LuaCSFunction(unityIOSKitWrap.Init));
-        L.RegFunction("IniIAPStore", new LuaCSFunction(unityIOSKitWrap.IniIAPStore));
-        L.RegFunction("CanProcessPayments", new LuaCSFunction(unityIOSKitWrap.CanProcessPayments));
-        L.RegFunction("IsProcessPayments", new LuaCSFunction(unityIOSKitWrap.IsProcessPayments));
-        L.RegFunction("PurchaseItem", new LuaCSFunction(unityIOSKitWrap.PurchaseItem));
-		L.RegFunction("New", new LuaCSFunction(unityIOSKitWrap._CreateunityIOSKit));
-		L.RegFunction("__tostring", new LuaCSFunction(ToLua.op_ToString));
+        L.RegFunction("Start", Start);
+        L.RegFunction("Init", Init);
+        L.RegFunction("IniIAPStore", IniIAPStore);
+        L.RegFunction("CanProcessPayments", CanProcessPayments);
+        L.RegFunction("IsProcessPayments", IsProcessPayments);
+        L.RegFunction("PurchaseItem", PurchaseItem);
+		L.RegFunction("New", _CreateunityIOSKit);
+		L.RegFunction("__tostring", ToLua.op_ToString);
 		L.EndClass();
 	}
 
