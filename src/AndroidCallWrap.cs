@@ -5,10 +5,6 @@ using LuaInterface;
 /// </summary>
 public class AndroidCallWrap
 {
-	public AndroidCallWrap()
-	{
-	}
-
 	public static void Register(LuaState L)
 	{
 		L.BeginClass(typeof(AndroidCall), typeof(object));

@@ -6,10 +6,6 @@ using LuaInterface;
 /// </summary>
 public class AppInfoWrap
 {
-	public AppInfoWrap()
-	{
-	}
-
 	public static void Register(LuaState L)
 	{
 		L.BeginClass(typeof(AppInfo), typeof(object));

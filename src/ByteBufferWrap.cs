@@ -6,10 +6,6 @@ using LuaInterface;
 /// </summary>
 public class ByteBufferWrap
 {
-	public ByteBufferWrap()
-	{
-	}
-
 	public static void Register(LuaState L)
 	{
 		L.BeginClass(typeof(ByteBuffer), typeof(object));

@@ -8,10 +8,6 @@ using UnityEngine;
 /// </summary>
 public class CallAndroidWrap
 {
-	public CallAndroidWrap()
-	{
-	}
-
 	/// <summary>
 	/// Must run while the Lua state is open; every name registered between BeginClass and EndClass
 	/// becomes a field of the CallAndroid table in Lua.

@@ -7,10 +7,6 @@ using LuaInterface;
 /// </summary>
 public class CsvConfigWrap
 {
-	public CsvConfigWrap()
-	{
-	}
-
 	public static void Register(LuaState L)
 	{
 		L.BeginClass(typeof(CsvConfig), typeof(object));

@@ -8,10 +8,6 @@ using LuaInterface;
 /// </summary>
 public class CsvItemWrap
 {
-	public CsvItemWrap()
-	{
-	}
-
 	public static void Register(LuaState L)
 	{
 		L.BeginClass(typeof(CsvItem), typeof(Dictionary<string, object>));

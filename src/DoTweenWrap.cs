@@ -6,10 +6,6 @@ using UnityEngine;
 /// </summary>
 public class DoTweenWrap
 {
-	public DoTweenWrap()
-	{
-	}
-
 	public static void Register(LuaState L)
 	{
 		L.BeginClass(typeof(DoTween), typeof(MonoBehaviour));

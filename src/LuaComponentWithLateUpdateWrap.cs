@@ -6,10 +6,6 @@ using LuaInterface;
 /// </summary>
 public class LuaComponentWithLateUpdateWrap
 {
-	public LuaComponentWithLateUpdateWrap()
-	{
-	}
-
 	public static void Register(LuaState L)
 	{
 		L.BeginClass(typeof(LuaComponentWithLateUpdate), typeof(LuaComponent));

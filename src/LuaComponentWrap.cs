@@ -8,10 +8,6 @@ using UnityEngine;
 /// </summary>
 public class LuaComponentWrap
 {
-	public LuaComponentWrap()
-	{
-	}
-
 	public static void Register(LuaState L)
 	{
 		L.BeginClass(typeof(LuaComponent), typeof(MonoBehaviour));

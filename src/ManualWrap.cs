@@ -52,8 +52,6 @@ public class ManualWrap
     static Dictionary<string, Type> map = new Dictionary<string, Type>();
     static LuaState lua = null;
 
-	public ManualWrap() { }
-
     public static void Out(object obj)
     {
         // Each bound call pushes at most one result through Out, and ret tells Lua how many values

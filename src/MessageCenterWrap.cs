@@ -7,10 +7,6 @@ using LuaInterface;
 /// </summary>
 public class MessageCenterWrap
 {
-	public MessageCenterWrap()
-	{
-	}
-
 	public static void Register(LuaState L)
 	{
 		L.BeginClass(typeof(MessageCenter), typeof(object));

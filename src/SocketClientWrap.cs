@@ -7,10 +7,6 @@ using LuaInterface;
 /// </summary>
 public class SocketClientWrap
 {
-	public SocketClientWrap()
-	{
-	}
-
 	public static void Register(LuaState L)
 	{
 		L.BeginClass(typeof(SocketClient), typeof(object));

@@ -6,10 +6,6 @@ using UnityEngine;
 /// </summary>
 public class SoundManagerWrap
 {
-	public SoundManagerWrap()
-	{
-	}
-
 	public static void Register(LuaState L)
 	{
 		L.BeginClass(typeof(SoundManager), typeof(MonoBehaviour));

@@ -8,10 +8,6 @@ using UnityEngine;
 /// </summary>
 public class SpineAnimWrap
 {
-	public SpineAnimWrap()
-	{
-	}
-
 	public static void Register(LuaState L)
 	{
 		L.BeginClass(typeof(SpineAnim), typeof(MonoBehaviour));

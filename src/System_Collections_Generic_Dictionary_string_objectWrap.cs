@@ -8,10 +8,6 @@ using LuaInterface;
 /// </summary>
 public class System_Collections_Generic_Dictionary_string_objectWrap
 {
-	public System_Collections_Generic_Dictionary_string_objectWrap()
-	{
-	}
-
 	public static void Register(LuaState L)
 	{
 		L.BeginClass(typeof(Dictionary<string, object>), typeof(object), "Dictionary_string_object");

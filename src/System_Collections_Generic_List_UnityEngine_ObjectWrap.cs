@@ -8,10 +8,6 @@ using LuaInterface;
 /// </summary>
 public class System_Collections_Generic_List_UnityEngine_ObjectWrap
 {
-	public System_Collections_Generic_List_UnityEngine_ObjectWrap()
-	{
-	}
-
 	public static void Register(LuaState L)
 	{
 		L.BeginClass(typeof(List<UnityEngine.Object>), typeof(object), "List_UnityEngine_Object");

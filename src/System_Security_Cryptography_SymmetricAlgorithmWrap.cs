@@ -8,10 +8,6 @@ using LuaInterface;
 /// </summary>
 public class System_Security_Cryptography_SymmetricAlgorithmWrap
 {
-	public System_Security_Cryptography_SymmetricAlgorithmWrap()
-	{
-	}
-
 	public static void Register(LuaState L)
 	{
 		// The base type is registered as object, so Lua sees no wrapped base class between this

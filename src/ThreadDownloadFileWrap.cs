@@ -7,10 +7,6 @@ using LuaInterface;
 /// </summary>
 public class ThreadDownloadFileWrap
 {
-	public ThreadDownloadFileWrap()
-	{
-	}
-
 	public static void Register(LuaState L)
 	{
 		L.BeginClass(typeof(ThreadDownloadFile), typeof(object));

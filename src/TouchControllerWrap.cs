@@ -9,10 +9,6 @@ using UnityEngine.EventSystems;
 /// </summary>
 public class TouchControllerWrap
 {
-	public TouchControllerWrap()
-	{
-	}
-
 	public static void Register(LuaState L)
 	{
 		L.BeginClass(typeof(TouchController), typeof(MonoBehaviour));

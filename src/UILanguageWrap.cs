@@ -8,10 +8,6 @@ using UnityEngine;
 /// </summary>
 public class UILanguageWrap
 {
-	public UILanguageWrap()
-	{
-	}
-
 	public static void Register(LuaState L)
 	{
 		L.BeginClass(typeof(UILanguage), typeof(MonoBehaviour));

@@ -6,10 +6,6 @@ using UnityEngine;
 /// </summary>
 public class UILoadingWrap
 {
-	public UILoadingWrap()
-	{
-	}
-
 	public static void Register(LuaState L)
 	{
 		L.BeginClass(typeof(UILoading), typeof(MonoBehaviour));

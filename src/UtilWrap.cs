@@ -7,10 +7,6 @@ using UnityEngine;
 /// </summary>
 public class UtilWrap
 {
-	public UtilWrap()
-	{
-	}
-
 	public static void Register(LuaState L)
 	{
 		L.BeginClass(typeof(Util), typeof(object));

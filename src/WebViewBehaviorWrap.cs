@@ -6,10 +6,6 @@ using UnityEngine;
 /// </summary>
 public class WebViewBehaviorWrap
 {
-	public WebViewBehaviorWrap()
-	{
-	}
-
 	public static void Register(LuaState L)
 	{
 		L.BeginClass(typeof(WebViewBehavior), typeof(MonoBehaviour));

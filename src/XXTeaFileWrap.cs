@@ -5,10 +5,6 @@ using LuaInterface;
 /// </summary>
 public class XXTeaFileWrap
 {
-	public XXTeaFileWrap()
-	{
-	}
-
 	public static void Register(LuaState L)
 	{
 		L.BeginClass(typeof(XXTeaFile), typeof(object));

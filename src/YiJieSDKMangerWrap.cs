@@ -6,10 +6,6 @@ using UnityEngine;
 /// </summary>
 public class YiJieSDKMangerWrap
 {
-	public YiJieSDKMangerWrap()
-	{
-	}
-
 	public static void Register(LuaState L)
 	{
 		L.BeginClass(typeof(YiJieSDKManger), typeof(MonoBehaviour));
