@@ -7,7 +7,7 @@ using UnityEngine.SceneManagement;
 using Xunit;
 
 /// <summary>
-/// The data jobs as the game runs them: the LuaManager started as the start starts it, and Lua
+/// The data features as the game runs them: the LuaManager started as the start starts it, and Lua
 /// scripts calling the wraps (CSV tables, UI language, banned words, resources, script bundles).
 /// </summary>
 public class DataTests

@@ -9,7 +9,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// Jobs 8 and 9: SocketClient from Lua against a peer on 127.0.0.1, ThreadManager.Do, and
+/// SocketClient from Lua against a peer on 127.0.0.1, ThreadManager.Do, and
 /// ThreadManager.DownloadFile from a local HTTP server.
 /// </summary>
 public class NetworkTests
