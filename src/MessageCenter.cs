@@ -15,7 +15,7 @@ public class MessageItem
 public class MessageCenter
 {
     protected static Dictionary<string, MessageFunc> map = new Dictionary<string, MessageFunc>();
-    protected static Queue<MessageItem> quene = new Queue<MessageItem>();
+    protected static Queue<MessageItem> queue = new Queue<MessageItem>();
     protected static readonly object critical = new object();
     protected static MessageCenter inst = new MessageCenter();
 
@@ -52,7 +52,7 @@ public class MessageCenter
     {
         lock (critical)
         {
-            quene.Enqueue(new MessageItem(msg, args));
+            queue.Enqueue(new MessageItem(msg, args));
         }
     }
     /// <summary>
@@ -72,13 +72,13 @@ public class MessageCenter
     public static void DealMessage()
     {
         // Count is read outside the lock, so any later drain must run on one thread only.
-        while (quene.Count > 0)
+        while (queue.Count > 0)
         {
             MessageFunc mf = null;
             MessageItem item = null;
             lock (critical)
             {
-                item = quene.Dequeue();
+                item = queue.Dequeue();
                 map.TryGetValue(item.msg, out mf);
             }
             // Messages with no registered handler are dequeued and silently dropped.
