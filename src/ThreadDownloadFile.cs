@@ -25,9 +25,7 @@ public class ThreadDownloadFile {
 
         client = new WebClient();
         client.DownloadProgressChanged += (object sender, DownloadProgressChangedEventArgs e) =>{
-            if (e.ProgressPercentage != progress) {
-                progress = e.ProgressPercentage;
-            }
+            progress = e.ProgressPercentage;
             fileSize = e.TotalBytesToReceive;
             bytesReceived = e.BytesReceived;
         };
