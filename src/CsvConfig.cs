@@ -70,33 +70,33 @@ public class CsvConfig
         {
             // The trailing newline is trimmed so the last line does not become an empty row.
             var str = ResourceManager.LoadAsset<TextAsset>(bundleName, name).text.TrimEnd('\n');
-            var tmp = str.Split('\n');
-            datas = new string[tmp.Length][];
-            for (var i = 0; i < tmp.Length; i++)
+            var lines = str.Split('\n');
+            datas = new string[lines.Length][];
+            for (var i = 0; i < lines.Length; i++)
             {
-                var subTmp = tmp[i].TrimEnd('\r').Split(',');
-                datas[i] = subTmp;
+                var cells = lines[i].TrimEnd('\r').Split(',');
+                datas[i] = cells;
                 //分割特殊部分
-                if (tmp[i].Contains("\""))
+                if (lines[i].Contains("\""))
                 {
                     // Walks right to left so a quoted cell split at its commas is joined back. For
                     // "a,b", the pieces "a and b" merge into "a,b" with its quotes, which are
                     // trimmed when the loop reaches it.
-                    for (var j = subTmp.Length - 1; j >= 0; j--)
+                    for (var j = cells.Length - 1; j >= 0; j--)
                     {
-                        if (subTmp[j].EndsWith("\""))
+                        if (cells[j].EndsWith("\""))
                         {
-                            if (subTmp[j].StartsWith("\""))
+                            if (cells[j].StartsWith("\""))
                             {
-                                subTmp[j] = subTmp[j].Trim('"');
+                                cells[j] = cells[j].Trim('"');
                             }
                             else
                             {
-                                subTmp[j - 1] += "," + subTmp[j];
-                                subTmp[j] = null;
-                                for (var k = j; k < subTmp.Length - 1; k++)
+                                cells[j - 1] += "," + cells[j];
+                                cells[j] = null;
+                                for (var k = j; k < cells.Length - 1; k++)
                                 {
-                                    subTmp[k] = subTmp[k + 1];
+                                    cells[k] = cells[k + 1];
                                 }
                             }
                         }
