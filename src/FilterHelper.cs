@@ -53,8 +53,7 @@ public class FilterHelper
         {
             return new List<string>();
         }
-        List<string> lv = new List<string>(sg.Split('\uFFFF'));
-        return lv;
+        return new List<string>(sg.Split('\uFFFF'));
     }
 
 
