@@ -573,21 +573,19 @@ public class ManualWrap
 
     public static void ManualFunction_Call(TryCatchInfo T)
     {
-        BindingFlags flag = BindingFlags.CreateInstance;
         // Slot 1 holds the class table in Cs.X(...) and Cs.X:New(...), and the first argument in
         // Cs.X.New(...).
         LuaDLL.lua_getglobal(TryCatch.L, "Cs_" + T.type.FullName.Replace('.', '_'));
         bool classAtFirst = LuaDLL.lua_rawequal(TryCatch.L, 1, -1) != 0;
         LuaDLL.lua_pop(TryCatch.L, 1);
-        Out(T.type.InvokeMember(null, flag, null, null, LuaToParams(classAtFirst ? 2 : 1)));
+        Out(T.type.InvokeMember(null, BindingFlags.CreateInstance, null, null, LuaToParams(classAtFirst ? 2 : 1)));
     }
 
     public static void ManualFunction_RegFunc(TryCatchInfo T)
     {
-        BindingFlags flag = BindingFlags.InvokeMethod;
         // Instance methods are called with the object at slot 1, so their arguments start at slot
         // 2; static methods take all slots from 1.
-        Out(T.type.InvokeMember(T.name, flag, null, T.Self, LuaToParams(T.isStatic ? 1 : 2)));
+        Out(T.type.InvokeMember(T.name, BindingFlags.InvokeMethod, null, T.Self, LuaToParams(T.isStatic ? 1 : 2)));
     }
 
     public static void ManualFunction_RegVarGetField(TryCatchInfo T)
