@@ -45,7 +45,7 @@ public class TouchController : MonoBehaviour,IDragHandler, IPointerDownHandler, 
             if (!isMove)
             {
                 isMove = true;
-                LuaExtend.CallLua(this, "OnMove", movePos);
+                this.CallLua("OnMove", movePos);
             }
             yield return new WaitForSeconds(0.1f);
             
@@ -57,7 +57,7 @@ public class TouchController : MonoBehaviour,IDragHandler, IPointerDownHandler, 
         while (true)
         {
             yield return new WaitForSeconds(autoDropTime);
-            LuaExtend.CallLua(this, "OnDrop", dropPos);
+            this.CallLua("OnDrop", dropPos);
             this.isDrop = true;
         }
     }
@@ -129,7 +129,7 @@ public class TouchController : MonoBehaviour,IDragHandler, IPointerDownHandler, 
             leftTouchData = null;
             leftTouch.gameObject.SetActive(false);
             StopCoroutine("OnAutoMove");
-            LuaExtend.CallLua(this, "OnMove");
+            this.CallLua("OnMove");
         }
         else if (rightTouchData == eventData)
         {
@@ -138,7 +138,7 @@ public class TouchController : MonoBehaviour,IDragHandler, IPointerDownHandler, 
             StopCoroutine("OnAutoDrop");
             if (!isDrop)
             {
-                LuaExtend.CallLua(this, "OnDrop", dropPos);
+                this.CallLua("OnDrop", dropPos);
                 this.dropTime = Time.time;
             }
         }
